@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Data.OleDb;
+using System.Data;
+using CYSAREX.GenCode.Model;
+
+namespace CYSAREX.GenCode.DBControl
+{
+    class DBAccess : IDBContorl
+    {
+        public bool CheckConnectionString(DBsetting mysetting)
+        {
+            OleDbConnection conn = new OleDbConnection(GetConnectionString(mysetting));
+            try
+            {
+                conn.Open();
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+            finally
+            {
+                conn.Close();
+            }
+        }
+
+        public string GetConnectionString(DBsetting mysetting)
+        {
+            return mysetting.ToAccessConnString();
+        }
+
+        public IList<DBInfo> GetAllDBInfos(DBsetting mysetting)
+        {
+            IList<DBInfo> ret = new List<DBInfo>();
+            OleDbCommand cmd = new OleDbCommand();
+            OleDbConnection conn = new OleDbConnection(GetConnectionString(mysetting));
+            conn.Open();
+            DataTable dt2 = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Primary_Keys, new object[] { null, null, mysetting.Strcurrenttable });
+            string PrimaryKey = string.Empty;
+            if (dt2.Rows.Count == 0) PrimaryKey = "";
+            else PrimaryKey = dt2.Rows[0]["COLUMN_NAME"].ToString();
+            DataTable dt1 = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Columns, new object[] { null, null, mysetting.Strcurrenttable });
+            //获取对象列表
+            DataRow[] drary = dt1.Select("", "ordinal_position asc");
+            for (int i = 0; i < drary.Length; i++)
+            {
+                DataRow dc = drary[i];
+                DBInfo info = new DBInfo();
+                info.CanNull = System.Convert.ToBoolean(dc["IS_NULLABLE"]);
+                info.Colid = System.Convert.ToInt32(dc["ORDINAL_POSITION"]);
+                string ColumnN = dc["COLUMN_NAME"].ToString();
+                info.Column = ColumnN;
+                info.Decimal_digits = 0;
+                info.DefaultValue = "";
+                info.Description = "";
+                if (ColumnN == PrimaryKey)
+                {
+                    info.Identity = true;
+                    info.PrimaryKey = true;
+                }
+                else
+                {
+                    info.Identity = false;
+                    info.PrimaryKey = false;
+                }
+                info.ShowName = ColumnN;
+                info.Tablename = mysetting.Strcurrenttable;
+                info.Type = GetAccessType(System.Convert.ToInt32(dc["DATA_TYPE"]));
+                ret.Add(info);
+            }
+
+            conn.Close();
+            return ret;
+        }
+
+        private string GetAccessType(int ndatatype)
+        {
+            string ret = string.Empty;
+            switch (ndatatype)
+            {
+                case 3:
+                    ret = "int";
+                    break;
+                case 7:
+                    ret = "datetime";//日期
+                    break;
+                case 11:
+                    ret = "bit";
+                    break;
+                case 130:
+                    ret = "varchar";//字符型
+                    break;
+                case 128:
+                    ret = "image";//OLE
+                    break;
+                case 129:
+                    break;
+            }
+
+            return ret;
+        }
+
+        public System.Data.DataTable GetAllDBS(DBsetting mysetting)
+        {
+            throw new Exception("The method or operation is not implemented.");
+        }
+
+        public System.Data.DataTable GetAllTables(DBsetting mysetting)
+        {
+            DataTable dtb = new DataTable();
+            OleDbConnection conn = new OleDbConnection(mysetting.ToAccessConnString());
+            conn.Open();
+            dtb = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] {null, null, null, "TABLE"});
+            conn.Close();
+            return dtb;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CYSAREX.GenCode.Dom
+{
+    class UIBase
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace CYSAREX.GenCode.Model
+{
+    ///<summary>
+    ///创建模型时定义在添加SqlHelper函数的语句类型
+    ///</summary>
+    public enum CommandKind
+    {
+        SQLText = 1,
+        StoredProcedure = 2,
+    }
+}

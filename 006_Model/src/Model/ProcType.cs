@@ -1,0 +1,38 @@
+namespace CYSAREX.GenCode.Model
+{
+    ///<summary>
+    ///该模型中函数对应要实现的存储过程类型
+    ///</summary>
+    public enum ProcType
+    {
+        ///<summary>
+        ///设定为查询是单值的
+        ///</summary>
+        SelectScalar=1,
+
+        ///<summary>
+        ///设定为查询单行记录
+        ///</summary>
+        SelectOneRow=2,
+        
+        ///<summary>
+        ///设定为查询多行记录
+        ///</summary>
+        SelectMore=3,
+       
+        ///<summary>
+        ///设定为Instert
+        ///</summary>       
+        Insert=4,
+        
+        ///<summary>
+        ///为更新
+        ///</summary>
+        Update=5,
+        
+        ///<summary>
+        ///为删除
+        ///</summary>
+        Delete=6,
+    }
+}

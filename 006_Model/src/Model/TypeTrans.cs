@@ -1,0 +1,36 @@
+using System;
+
+namespace CYSAREX.GenCode.Model
+{
+    ///<summary>
+    ///数据库返回类型对应的方法中类型分析
+    ///</summary>
+    public enum TypeTrans
+    {
+        ///<summary>
+        ///执行sql返回无类型 如insert等
+        ///总体实考虑其中数据库执行有错的关闭数据库连接
+        ///</summary>
+        Void = 0,
+
+        ///<summary>
+        ///单值类型 如SqlDataReader
+        ///</summary>
+        SingleSystemType=1,
+        
+        ///<summary>
+        ///多值类型
+        ///</summary> 
+        MultiSystemType=2,
+        
+        ///<summary>
+        ///自定义类类型
+        ///</summary>
+        Model=3,
+        
+        ///<summary>
+        ///装载自定义类型的泛型
+        ///</summary>
+        IListModel=4,
+    }
+}
