@@ -34,5 +34,35 @@ namespace CYSAREX.GenCode.Model
         ///为删除
         ///</summary>
         Delete=6,
+
+        ///<summary>
+        ///SqlHelper执行:ExecuteNonQuery
+        ///</summary>
+        ExecuteNonquery=7,
+
+        ///<summary>
+        ///SqlHelper执行:ExecuteScalar
+        ///</summary>
+        ExecuteScalar=8,
+
+        ///<summary>
+        ///SqlHelper执行:ExecuteReader
+        ///</summary>
+        ExecuteReader=9,
+
+        ///<summary>
+        ///SqlHelper执行:ExecuteDataset
+        ///</summary>
+        ExecuteDataset=10,
+
+        ///<summary>
+        ///SqlDataAdapter填充
+        ///</summary>
+        SqlDataAdapterFill=11,
+
+        ///<summary>
+        ///其它执行方式
+        ///</summary>
+        Other=12,
     }
 }

@@ -32,5 +32,20 @@ namespace CYSAREX.GenCode.Model
         ///装载自定义类型的泛型
         ///</summary>
         IListModel=4,
+
+        ///<summary>
+        ///无返回值,同Void
+        ///</summary>
+        NoResult = 0,
+
+        ///<summary>
+        ///单值,同SingleSystemType
+        ///</summary>
+        SingleValue = 1,
+
+        ///<summary>
+        ///多值,同MultiSystemType
+        ///</summary>
+        MultiValue = 2,
     }
 }
