@@ -280,3 +280,343 @@ CREATE PROCEDURE P_Sys_GetSysType
 AS
     SELECT st_id, st_name FROM SysType ORDER BY st_id
 GO
+
+-- ===== 模型 =====
+CREATE PROCEDURE P_Model_ModelInsert
+    @v_m_id varchar(50) OUTPUT,
+    @v_m_name varchar(50),
+    @v_m_table varchar(50),
+    @v_p_id int
+AS
+    INSERT INTO Model (m_name, m_table, p_id) VALUES (@v_m_name, @v_m_table, @v_p_id)
+    SET @v_m_id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE P_Model_ModelSelect
+    @v_p_id int
+AS
+    SELECT m_id, m_name, m_table, p_id FROM Model WHERE p_id = @v_p_id ORDER BY m_id
+GO
+
+CREATE PROCEDURE P_Model_ModelSelectByID
+    @v_m_id int
+AS
+    SELECT m_id, m_name, m_table, p_id FROM Model WHERE m_id = @v_m_id
+GO
+
+CREATE PROCEDURE P_Model_GetByProID
+    @p_id int
+AS
+    SELECT m_id, m_name, m_table, p_id FROM Model WHERE p_id = @p_id ORDER BY m_id
+GO
+
+-- 模型的子模型
+CREATE PROCEDURE P_Model_GetSModel
+    @v_m_id int
+AS
+    SELECT m.m_id, m.m_name, m.m_table, m.p_id FROM ModelRelation r INNER JOIN Model m ON r.s_id = m.m_id
+    WHERE r.p_id = @v_m_id ORDER BY r.mr_id
+GO
+
+-- 模型所在表的 ID
+CREATE PROCEDURE P_Model_TableSelectByMID
+    @v_m_id int
+AS
+    SELECT t.t_id FROM Model m INNER JOIN pTable t ON t.t_name = m.m_table AND t.p_id = m.p_id WHERE m.m_id = @v_m_id
+GO
+
+CREATE PROCEDURE P_Model_ModelDelete
+    @v_m_id int
+AS
+    DELETE FROM ModelRelation WHERE p_id = @v_m_id OR s_id = @v_m_id
+    DELETE FROM ModelColumns WHERE m_id = @v_m_id
+    DELETE FROM Model WHERE m_id = @v_m_id
+GO
+
+-- ===== 模型的列 =====
+CREATE PROCEDURE P_Model_ModelColumnsInsert
+    @v_mc_name varchar(50),
+    @v_c_id int,
+    @v_m_id int
+AS
+    INSERT INTO ModelColumns (mc_name, c_id, m_id) VALUES (@v_mc_name, @v_c_id, @v_m_id)
+GO
+
+CREATE PROCEDURE P_Model_pColumnsSelectByMID
+    @v_m_id int
+AS
+    SELECT c.c_id, c.c_colid, mc.mc_name, c.c_identity, c.c_primarykey, c.c_type, c.c_lenth, c.c_precision, c.c_digits, c.c_CanNull,
+           ISNULL(c.c_defaultValue, ''), ISNULL(c.c_description, ''), c.t_id
+    FROM ModelColumns mc INNER JOIN pColumns c ON mc.c_id = c.c_id
+    WHERE mc.m_id = @v_m_id ORDER BY c.c_colid
+GO
+
+-- 模型与子模型关联的列
+CREATE PROCEDURE P_Model_pColumnsSelectFKByMID
+    @v_m_id int
+AS
+    SELECT c.c_id, c.c_colid, c.c_columnname, c.c_identity, c.c_primarykey, c.c_type, c.c_lenth, c.c_precision, c.c_digits, c.c_CanNull,
+           ISNULL(c.c_defaultValue, ''), ISNULL(c.c_description, ''), c.t_id
+    FROM ModelRelation r INNER JOIN pColumns c ON r.p_cid = c.c_id
+    WHERE r.p_id = @v_m_id ORDER BY r.mr_id
+GO
+
+CREATE PROCEDURE P_Model_pColumnsSelectNotInModelColumn
+    @v_m_id int,
+    @v_t_id int
+AS
+    SELECT c.c_id, c.c_colid, c.c_columnname, c.c_identity, c.c_primarykey, c.c_type, c.c_lenth, c.c_precision, c.c_digits, c.c_CanNull,
+           ISNULL(c.c_defaultValue, ''), ISNULL(c.c_description, ''), c.t_id
+    FROM pColumns c
+    WHERE c.t_id = @v_t_id AND c.c_id NOT IN (SELECT c_id FROM ModelColumns WHERE m_id = @v_m_id) ORDER BY c.c_colid
+GO
+
+CREATE PROCEDURE P_Model_ModelColumnsDelete
+    @v_mc_id int
+AS
+    DELETE FROM ModelColumns WHERE mc_id = @v_mc_id
+GO
+
+-- ===== 模型关系 =====
+CREATE PROCEDURE P_Model_ModelRelationInsert
+    @v_p_id int,
+    @v_s_id int,
+    @v_p_cid int,
+    @v_s_cid int
+AS
+    INSERT INTO ModelRelation (p_id, s_id, p_cid, s_cid) VALUES (@v_p_id, @v_s_id, @v_p_cid, @v_s_cid)
+GO
+
+CREATE PROCEDURE P_Model_ModelRelationSelectByParentModelID
+    @v_p_id int
+AS
+    SELECT r.mr_id, r.p_id, r.s_id, m.m_name, r.p_cid, r.s_cid FROM ModelRelation r INNER JOIN Model m ON r.s_id = m.m_id
+    WHERE r.p_id = @v_p_id ORDER BY r.mr_id
+GO
+
+CREATE PROCEDURE P_Model_ModelRelationSelectByID
+    @v_mr_id int
+AS
+    SELECT r.mr_id, r.p_id, r.s_id, m.m_name, r.p_cid, r.s_cid FROM ModelRelation r INNER JOIN Model m ON r.s_id = m.m_id
+    WHERE r.mr_id = @v_mr_id
+GO
+
+CREATE PROCEDURE P_Model_ModelRelationUpdate
+    @v_mr_id int,
+    @v_p_id int,
+    @v_s_id int,
+    @v_p_cid int,
+    @v_s_cid int
+AS
+    UPDATE ModelRelation SET p_id = @v_p_id, s_id = @v_s_id, p_cid = @v_p_cid, s_cid = @v_s_cid WHERE mr_id = @v_mr_id
+GO
+
+CREATE PROCEDURE P_Model_ModelRelationDelete
+    @v_mr_id int
+AS
+    DELETE FROM ModelRelation WHERE mr_id = @v_mr_id
+GO
+
+-- ===== DAL 类 =====
+CREATE PROCEDURE P_DAL_Insert
+    @d_id int OUTPUT,
+    @d_name varchar(50),
+    @p_id int
+AS
+    INSERT INTO DAL (d_name, p_id) VALUES (@d_name, @p_id)
+    SET @d_id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE P_DAL_GetByProID
+    @p_id int
+AS
+    SELECT d_id, d_name, p_id FROM DAL WHERE p_id = @p_id ORDER BY d_id
+GO
+
+CREATE PROCEDURE P_DAL_GetDalByPK
+    @d_id int
+AS
+    SELECT d_id, d_name, p_id FROM DAL WHERE d_id = @d_id
+GO
+
+CREATE PROCEDURE P_DAL_GetFunctionByDalID
+    @d_id int
+AS
+    SELECT f_id FROM [Function] WHERE d_id = @d_id ORDER BY f_id
+GO
+
+CREATE PROCEDURE P_DAL_Update
+    @v_d_id int,
+    @v_d_name varchar(50)
+AS
+    UPDATE DAL SET d_name = @v_d_name WHERE d_id = @v_d_id
+GO
+
+-- 删除 DAL 类及其函数；只计 DAL 本身的行数
+CREATE PROCEDURE P_DAL_Delete
+    @v_d_id int
+AS
+    SET NOCOUNT ON
+    DELETE FROM Paraoutput WHERE f_id IN (SELECT f_id FROM [Function] WHERE d_id = @v_d_id)
+    DELETE FROM Parainput WHERE f_id IN (SELECT f_id FROM [Function] WHERE d_id = @v_d_id)
+    DELETE FROM Paramter WHERE f_id IN (SELECT f_id FROM [Function] WHERE d_id = @v_d_id)
+    DELETE FROM [Function] WHERE d_id = @v_d_id
+    SET NOCOUNT OFF
+    DELETE FROM DAL WHERE d_id = @v_d_id
+GO
+
+-- ===== 函数 =====
+CREATE PROCEDURE P_Function_insertBase
+    @f_id int OUTPUT,
+    @f_level varchar(50),
+    @f_state bit,
+    @f_name varchar(50),
+    @f_type int,
+    @f_define varchar(500),
+    @f_returntype varchar(50),
+    @d_id int,
+    @f_proctype int,
+    @f_inparatype int,
+    @f_outparatype int,
+    @f_sqlhelper varchar(50)
+AS
+    INSERT INTO [Function] (f_level, f_state, f_name, f_type, f_define, f_returntype, d_id, f_proctype, f_inparatype, f_outparatype, f_sqlhelper)
+    VALUES (@f_level, @f_state, @f_name, @f_type, @f_define, @f_returntype, @d_id, @f_proctype, @f_inparatype, @f_outparatype, ISNULL(@f_sqlhelper, ''))
+    SET @f_id = SCOPE_IDENTITY()
+GO
+
+CREATE PROCEDURE P_Function_GetFunctionByPK
+    @v_f_id int
+AS
+    SELECT f_id, f_level, f_state, f_name, f_type, f_define, f_returntype, d_id, f_proctype, f_inparatype, f_outparatype, ISNULL(f_sqlhelper, '')
+    FROM [Function] WHERE f_id = @v_f_id
+GO
+
+CREATE PROCEDURE P_Function_pFunctionUpdate
+    @f_id int,
+    @f_level varchar(50),
+    @f_state bit,
+    @f_name varchar(50),
+    @f_type int,
+    @f_define varchar(500),
+    @f_returntype varchar(50),
+    @f_proctype int,
+    @f_inparatype int,
+    @f_outparatype int,
+    @f_sqlhelper varchar(50)
+AS
+    UPDATE [Function] SET f_level = @f_level, f_state = @f_state, f_name = @f_name, f_type = @f_type, f_define = @f_define,
+        f_returntype = @f_returntype, f_proctype = @f_proctype, f_inparatype = @f_inparatype, f_outparatype = @f_outparatype,
+        f_sqlhelper = ISNULL(@f_sqlhelper, '')
+    WHERE f_id = @f_id
+GO
+
+-- 删除函数及其参数；只计函数本身的行数
+CREATE PROCEDURE P_Function_Delete
+    @v_f_id int
+AS
+    SET NOCOUNT ON
+    DELETE FROM Paraoutput WHERE f_id = @v_f_id
+    DELETE FROM Parainput WHERE f_id = @v_f_id
+    DELETE FROM Paramter WHERE f_id = @v_f_id
+    SET NOCOUNT OFF
+    DELETE FROM [Function] WHERE f_id = @v_f_id
+GO
+
+-- 删除函数的输入、输出和函数参数，修改函数前调用
+CREATE PROCEDURE P_Function_ParaDelect
+    @v_f_id int
+AS
+    DELETE FROM Paraoutput WHERE f_id = @v_f_id
+    DELETE FROM Parainput WHERE f_id = @v_f_id
+    DELETE FROM Paramter WHERE f_id = @v_f_id
+GO
+
+CREATE PROCEDURE P_Function_GetinparaByPK
+    @v_f_id int
+AS
+    SELECT pi_id, f_id, p_name, p_type, p_lenth, p_model FROM Parainput WHERE f_id = @v_f_id ORDER BY pi_id
+GO
+
+CREATE PROCEDURE P_Function_GetOutparaByPK
+    @v_f_id int
+AS
+    SELECT c.c_id, c.c_colid, c.c_columnname, c.c_identity, c.c_primarykey, c.c_type, c.c_lenth, c.c_precision, c.c_digits, c.c_CanNull,
+           ISNULL(c.c_defaultValue, ''), ISNULL(c.c_description, ''), c.t_id
+    FROM Paraoutput o INNER JOIN pColumns c ON o.c_id = c.c_id
+    WHERE o.f_id = @v_f_id ORDER BY o.po_id
+GO
+
+CREATE PROCEDURE P_Parainput_Insert
+    @v_f_id int,
+    @v_p_name varchar(50),
+    @v_p_type varchar(50),
+    @v_p_lenth int,
+    @v_p_model varchar(50)
+AS
+    INSERT INTO Parainput (f_id, p_name, p_type, p_lenth, p_model) VALUES (@v_f_id, @v_p_name, @v_p_type, @v_p_lenth, ISNULL(@v_p_model, ''))
+GO
+
+CREATE PROCEDURE P_Function_ParaoutputInsert
+    @f_id int,
+    @c_id int,
+    @p_name varchar(50)
+AS
+    INSERT INTO Paraoutput (f_id, c_id, p_name) VALUES (@f_id, @c_id, @p_name)
+GO
+
+CREATE PROCEDURE P_Function_pParamterInsert
+    @f_id int,
+    @p_type varchar(50),
+    @p_name varchar(50)
+AS
+    INSERT INTO Paramter (p_type, p_name, f_id) VALUES (@p_type, @p_name, @f_id)
+GO
+
+-- 执行方式与返回类型对应的 SqlHelper 方法
+CREATE PROCEDURE P_Function_SQLHelpSelect
+    @v_pt_id int,
+    @v_tt_id int
+AS
+    SELECT sh_method FROM SQLHelp WHERE pt_id = @v_pt_id AND tt_id = @v_tt_id
+GO
+
+-- ===== 函数参数 =====
+CREATE PROCEDURE P_Paramter_GetParamByFuncID
+    @v_f_id int
+AS
+    SELECT p_id, p_type, p_name, f_id FROM Paramter WHERE f_id = @v_f_id ORDER BY p_id
+GO
+
+CREATE PROCEDURE P_Paramter_Insert
+    @v_p_type varchar(50),
+    @v_p_name varchar(50),
+    @v_f_id int
+AS
+    INSERT INTO Paramter (p_type, p_name, f_id) VALUES (@v_p_type, @v_p_name, @v_f_id)
+GO
+
+CREATE PROCEDURE P_Paramter_Update
+    @v_p_id int,
+    @v_p_type varchar(50),
+    @v_p_name varchar(50)
+AS
+    UPDATE Paramter SET p_type = @v_p_type, p_name = @v_p_name WHERE p_id = @v_p_id
+GO
+
+CREATE PROCEDURE P_Paramter_Delete
+    @v_p_id int
+AS
+    DELETE FROM Paramter WHERE p_id = @v_p_id
+GO
+
+-- ProcType：7 ExecuteNonquery，8 ExecuteScalar，9 ExecuteReader，10 ExecuteDataset，11 SqlDataAdapterFill，12 Other
+-- TypeTrans：0 NoResult，1 SingleValue，3 Model，4 IListModel
+INSERT INTO SQLHelp VALUES (7, 0, 'ExecuteNonQuery')
+INSERT INTO SQLHelp VALUES (12, 0, 'ExecuteNonQuery')
+INSERT INTO SQLHelp VALUES (11, 0, 'ExecuteDataset')
+INSERT INTO SQLHelp VALUES (8, 1, 'ExecuteScalar')
+INSERT INTO SQLHelp VALUES (9, 4, 'ExecuteReader')
+INSERT INTO SQLHelp VALUES (10, 4, 'ExecuteDataset')
+INSERT INTO SQLHelp VALUES (9, 3, 'ExecuteReader')
+GO

@@ -9,7 +9,7 @@ public sealed partial class Engine
 {
     static readonly RegexOptions IC = RegexOptions.IgnoreCase | RegexOptions.Singleline;
 
-    void CreateTable(Database db, string rest)
+    void CreateTable(Session s, Database db, string rest)
     {
         int open = rest.IndexOf('(');
         if (open < 0) throw new SqlError(102, "Incorrect syntax near '" + rest.Trim() + "'.", 15);
@@ -65,7 +65,7 @@ public sealed partial class Engine
         List<string> keys = t.Columns.Where(x => x.PrimaryKey).Select(x => "\"" + x.Name + "\"").ToList();
         if (keys.Count > 0 && !(identity != null && identity.PrimaryKey && keys.Count == 1))
             defs.Add((identity != null ? "UNIQUE (" : "PRIMARY KEY (") + string.Join(",", keys) + ")");
-        Exec(db, "CREATE TABLE \"" + name + "\" (" + string.Join(", ", defs) + ")");
+        Exec(ConnFor(s, db), "CREATE TABLE \"" + name + "\" (" + string.Join(", ", defs) + ")");
         db.Tables[name] = t;
     }
 

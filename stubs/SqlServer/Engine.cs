@@ -20,6 +20,8 @@ public sealed class Session
     public long LastIdentity;
     public bool NoCount;
     public Database Transaction;
+    public SqliteConnection TransactionConn;   // the session's connection while it holds a transaction
+    public Dictionary<Database, SqliteConnection> Conns = new Dictionary<Database, SqliteConnection>();
 }
 
 public sealed class ColumnDef
@@ -50,7 +52,8 @@ public sealed class Database
 {
     public string Name;
     public int Id;
-    public SqliteConnection Conn;
+    public SqliteConnection Conn;              // kept open: the in-memory database lives while it does
+    public string ConnectionString;
     public Dictionary<string, TableDef> Tables = new Dictionary<string, TableDef>(StringComparer.OrdinalIgnoreCase);
     public Dictionary<string, ProcDef> Procs = new Dictionary<string, ProcDef>(StringComparer.OrdinalIgnoreCase);
 }
@@ -86,9 +89,10 @@ public sealed partial class Engine
     Database CreateDatabase(string name)
     {
         if (dbs.ContainsKey(name)) throw new SqlError(1801, "Database '" + name + "' already exists. Choose a different database name.");
-        SqliteConnection c = new SqliteConnection("Data Source=:memory:");
+        string cs = new SqliteConnectionStringBuilder { DataSource = "standin-" + name, Mode = SqliteOpenMode.Memory, Cache = SqliteCacheMode.Shared }.ToString();
+        SqliteConnection c = new SqliteConnection(cs);
         c.Open();
-        Database db = new Database { Name = name, Conn = c, Id = dbs.Count + 1 };
+        Database db = new Database { Name = name, Conn = c, ConnectionString = cs, Id = dbs.Count + 1 };
         dbs[name] = db;
         return db;
     }
@@ -104,13 +108,20 @@ public sealed partial class Engine
     public string RunScript(string text)
     {
         Session s = new Session();
-        foreach (string batch in Regex.Split(text, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+        lock (this)
         {
-            if (batch.Trim().Length == 0) continue;
-            string error = Batch(s, batch, new TdsWriter());
-            if (error != null) return error;
+            try
+            {
+                foreach (string batch in Regex.Split(text, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                {
+                    if (batch.Trim().Length == 0) continue;
+                    string error = Batch(s, batch, new TdsWriter());
+                    if (error != null) return error;
+                }
+                return null;
+            }
+            finally { CloseSession(s); }
         }
-        return null;
     }
 
     public void ResetSession(Session s)
@@ -120,27 +131,66 @@ public sealed partial class Engine
         s.NoCount = false;
     }
 
+    /// <summary>A transaction runs on a connection of its own; what it writes is locked for the others until it ends.</summary>
     public void BeginTransaction(Session s)
     {
+        if (s.Transaction != null) return;
         Database db = Db(s.Database);
-        if (s.Transaction == null && !InTransaction(db)) Exec(db, "BEGIN");
+        s.TransactionConn = new SqliteConnection(db.ConnectionString);
+        s.TransactionConn.Open();
         s.Transaction = db;
+        Exec(s.TransactionConn, "BEGIN");
     }
 
     public void EndTransaction(Session s, bool commit)
     {
-        Database db = s.Transaction;
-        s.Transaction = null;
-        if (db != null && InTransaction(db)) Exec(db, commit ? "COMMIT" : "ROLLBACK");
+        if (s.Transaction == null) return;
+        try { Exec(s.TransactionConn, commit ? "COMMIT" : "ROLLBACK"); }
+        finally
+        {
+            s.TransactionConn.Dispose();
+            s.TransactionConn = null;
+            s.Transaction = null;
+        }
     }
 
-    static bool InTransaction(Database db) => SQLitePCL.raw.sqlite3_get_autocommit(db.Conn.Handle) == 0;
-
-    static void Exec(Database db, string sql)
+    /// <summary>Each session has its own connection to each database, so that one session waits for another's locks alone.</summary>
+    static SqliteConnection ConnFor(Session s, Database db)
     {
-        using SqliteCommand c = db.Conn.CreateCommand();
-        c.CommandText = sql;
-        c.ExecuteNonQuery();
+        if (s.Transaction == db) return s.TransactionConn;
+        if (!s.Conns.TryGetValue(db, out SqliteConnection c))
+        {
+            c = new SqliteConnection(db.ConnectionString);
+            c.Open();
+            s.Conns[db] = c;
+        }
+        return c;
+    }
+
+    public void CloseSession(Session s)
+    {
+        ResetSession(s);
+        foreach (SqliteConnection c in s.Conns.Values) c.Dispose();
+        s.Conns.Clear();
+    }
+
+    void Exec(SqliteConnection conn, string sql)
+    {
+        Blocking(() =>
+        {
+            using SqliteCommand c = conn.CreateCommand();
+            c.CommandText = sql;
+            return c.ExecuteNonQuery();
+        });
+    }
+
+    /// <summary>Runs a SQLite step with the engine unlocked: while another session's transaction holds what it needs,
+    /// SQLite waits for it as SQL Server would, and the other sessions go on.</summary>
+    T Blocking<T>(Func<T> op)
+    {
+        Monitor.Exit(this);
+        try { return op(); }
+        finally { Monitor.Enter(this); }
     }
 
     /// <summary>Runs a SQL batch and writes its results; returns the error message, or null.</summary>
@@ -207,6 +257,7 @@ public sealed partial class Engine
                     throw new SqlError(8145, p.Name + " is not a parameter for procedure " + proc.Name + ".");
 
             string saved = s.Database;
+            bool noCount = s.NoCount;
             s.Database = db.Name;
             try
             {
@@ -219,7 +270,7 @@ public sealed partial class Engine
                     if (ctx.Returned) break;
                 }
             }
-            finally { s.Database = saved; }
+            finally { s.Database = saved; s.NoCount = noCount; }
             w.Byte(0x79); w.Int(0);
             foreach (RpcParam p in ps.Where(p => p.Output))
             {
@@ -273,7 +324,7 @@ public sealed partial class Engine
                     switch (m.Groups[1].Value.ToUpperInvariant())
                     {
                         case "DATABASE": CreateDatabase(Unquote(m.Groups[2].Value.Trim().TrimEnd(';'))); break;
-                        case "TABLE": CreateTable(Db(s.Database), m.Groups[2].Value); break;
+                        case "TABLE": CreateTable(s, Db(s.Database), m.Groups[2].Value); break;
                         default: CreateProcedure(Db(s.Database), stmt); break;
                     }
                     return (0, 0, false);
@@ -287,7 +338,7 @@ public sealed partial class Engine
                     if (m.Groups[1].Value.Equals("TABLE", StringComparison.OrdinalIgnoreCase))
                     {
                         if (!db.Tables.Remove(name)) throw new SqlError(3701, "Cannot drop the table '" + name + "', because it does not exist or you do not have permission.");
-                        Exec(db, "DROP TABLE \"" + name + "\"");
+                        Exec(ConnFor(s, db), "DROP TABLE \"" + name + "\"");
                     }
                     else if (!db.Procs.Remove(name))
                         throw new SqlError(3701, "Cannot drop the procedure '" + name + "', because it does not exist or you do not have permission.");
@@ -329,13 +380,13 @@ public sealed partial class Engine
         if (first == "DELETE") text = Regex.Replace(text, @"^DELETE\s+(?!FROM\b)", "DELETE FROM ", RegexOptions.IgnoreCase);
         (string sql, Database db) = Translate(ctx, text);
         using SqliteCommand c = Command(ctx, db, sql);
-        int n = c.ExecuteNonQuery();
+        int n = Blocking(c.ExecuteNonQuery);
         if (first == "INSERT")
         {
-            Match m = Regex.Match(sql, @"^INSERT\s+INTO\s+""?([\w]+)", RegexOptions.IgnoreCase);
+            Match m = Regex.Match(sql, @"^INSERT\s+INTO\s+[""\[]?(\w+)", RegexOptions.IgnoreCase);
             if (m.Success && db.Tables.TryGetValue(m.Groups[1].Value, out TableDef t) && t.HasIdentity)
             {
-                using SqliteCommand id = db.Conn.CreateCommand();
+                using SqliteCommand id = c.Connection.CreateCommand();
                 id.CommandText = "SELECT last_insert_rowid()";
                 ctx.Session.LastIdentity = (long)id.ExecuteScalar();
             }
@@ -370,7 +421,7 @@ public sealed partial class Engine
 
     SqliteCommand Command(Context ctx, Database db, string sql)
     {
-        SqliteCommand c = db.Conn.CreateCommand();
+        SqliteCommand c = ConnFor(ctx.Session, db).CreateCommand();
         c.CommandText = sql;
         foreach (string v in Code(sql).SelectMany(seg => Regex.Matches(seg, @"(?<![@\w])@(\w+)").Select(m => m.Groups[1].Value.ToLowerInvariant())).Distinct())
         {
@@ -381,7 +432,9 @@ public sealed partial class Engine
         return c;
     }
 
-    Result Query(Context ctx, Database db, string sql)
+    Result Query(Context ctx, Database db, string sql) => Blocking(() => QueryOnce(ctx, db, sql));
+
+    Result QueryOnce(Context ctx, Database db, string sql)
     {
         using SqliteCommand c = Command(ctx, db, sql);
         using SqliteDataReader rd = c.ExecuteReader();
@@ -430,7 +483,7 @@ public sealed partial class Engine
     {
         (string sql, Database d) = Translate(ctx, "SELECT " + expr.Trim().TrimEnd(';'));
         using SqliteCommand c = Command(ctx, d ?? db, sql);
-        object v = c.ExecuteScalar();
+        object v = Blocking(c.ExecuteScalar);
         return v ?? DBNull.Value;
     }
 

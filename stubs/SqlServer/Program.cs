@@ -103,7 +103,7 @@ public sealed class Connection
         catch (Exception e) { Console.Error.WriteLine(e); }
         finally
         {
-            lock (engine) engine.ResetSession(session);
+            lock (engine) engine.CloseSession(session);
             client.Close();
         }
     }

@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using System.Linq;
+using CYSAREX.GenCode.CenterControl.Gen;
+using CYSAREX.GenCode.CenterControl.Rule;
+using CYSAREX.GenCode.DAL;
+using CYSAREX.GenCode.Model;
+using Xunit;
+
+namespace GenCode.Tests
+{
+    /// <summary>
+    /// 关系代码：模型(GenPSModel)与 DAL 类(GenSuperDal、GenPSDAL)
+    /// </summary>
+    public class RelationCodeTests : IClassFixture<ShopProject>
+    {
+        readonly ShopProject shop;
+        public RelationCodeTests(ShopProject shop) { this.shop = shop; }
+
+        [Fact]
+        public void ModelCodeHasItsColumnsAndSubModels()
+        {
+            int customer = shop.NewModel("CustomerInfo", shop.Customer, shop.CustomerColumns.Where(c => c.Column != "Joined").ToList());
+            int order = shop.NewModel("OrderInfo", shop.Orders, shop.OrderColumns);
+            Assert.True(new GenCodeDal().InsertModelRelation(customer, order, shop.CustomerColumns[0].C_ID, shop.OrderColumns[1].C_ID));
+
+            string code = StoredCustomer.Code(new GenPSModel(GenModelDal.GetFullModelbyID(customer)));
+            Assert.Contains("public class CustomerInfo", code);
+            Assert.Contains("private int _customerid;", code);
+            Assert.Contains("private string _name;", code);
+            Assert.Contains("private int? _age;", code);
+            Assert.DoesNotContain("_joined", code);
+            Assert.Contains("private OrderInfo _orderinfo;", code);
+            Assert.Contains("public OrderInfo ORDERINFO", code);
+        }
+
+        /// <summary>DAL 类：每种返回类型一个函数，存储过程与 SQL 语句都有</summary>
+        int NewDal()
+        {
+            DalInfo d = new DalInfo();
+            d.D_name = "CustomerDAL";
+            d.P_id = shop.Project.PID;
+            int dal = GenDalDal.InsertDal(d);
+            IList<DBInfo> name = new[] { shop.CustomerColumns[1] };
+
+            int f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "Delete", CommandKind.StoredProcedure, "P_Customer_Delete",
+                ProcType.ExecuteNonquery, TypeTrans.SingleValue, TypeTrans.NoResult, "void"));
+            GenFunctionDal.InsertParainput(f, new List<ParamterInfo> { new ParamterInfo("@CustomerID", "int", 4, "IN") });
+            GenFunctionDal.InsertFunctionPara(f, new List<ParamterInfo> { new ParamterInfo("@customerID", "int", 4, "IN") });
+
+            f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "Count", CommandKind.SQLText, "select count(*) from Customer where Age>@Age",
+                ProcType.ExecuteScalar, TypeTrans.SingleValue, TypeTrans.SingleValue, "int"));
+            GenFunctionDal.InsertParainput(f, new List<ParamterInfo> { new ParamterInfo("@Age", "int", 4, "IN") });
+            GenFunctionDal.InsertFunctionPara(f, new List<ParamterInfo> { new ParamterInfo("@age", "int", 4, "IN") });
+
+            f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "GetAll", CommandKind.StoredProcedure, "P_Customer_SelectAll",
+                ProcType.ExecuteReader, TypeTrans.NoResult, TypeTrans.IListModel, "IList<CustomerInfo>"));
+            GenFunctionDal.InsertParaOutput(f, shop.CustomerColumns.Take(2).ToList());
+
+            f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "GetByName", CommandKind.SQLText, "select CustomerID, Name from Customer where Name=@Name",
+                ProcType.ExecuteReader, TypeTrans.Model, TypeTrans.Model, "CustomerInfo"));
+            GenFunctionDal.InsertParainput(f, new List<ParamterInfo> { new ParamterInfo("@Name", "varchar", 50, "IN") });
+            GenFunctionDal.InsertParaOutput(f, shop.CustomerColumns.Take(2).ToList());
+            GenFunctionDal.InsertFunctionPara(f, new List<ParamterInfo> { new ParamterInfo("@info", "CustomerInfo", 0, "IN") });
+            return dal;
+        }
+
+        [Fact]
+        public void DalCodeRunsEachFunctionAsItsResultKindSays()
+        {
+            string code = StoredCustomer.Code(new GenSuperDal(GenDalDal.GetFullDalByPK(NewDal())));
+            Assert.Contains("private const string P_CUSTOMER_DELETE=\"P_Customer_Delete\";", code);
+            Assert.Contains("public void Delete(int customerID)", code);
+            Assert.Contains("new SqlParameter(PARM_CUSTOMERID,SqlDbType.Int,4)", code);
+            Assert.Contains("SqlHelper.ExecuteNonQuery(SqlHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure,P_CUSTOMER_DELETE,parms);", code);
+
+            Assert.Contains("public int Count(int age)", code);
+            Assert.Contains("return (int)SqlHelper.ExecuteScalar(SqlHelper.CONN_STRING_DTC_INV, CommandType.Text,", code);
+
+            Assert.Contains("public IList<CustomerInfo> GetAll()", code);
+            Assert.Contains("SqlHelper.ExecuteReader(SqlHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, P_CUSTOMER_SELECTALL, parms)", code);
+            Assert.Contains("_info.Name = rdr.GetString(1);", code);
+
+            Assert.Contains("public CustomerInfo GetByName(CustomerInfo paraInfo)", code);
+            Assert.Contains("parms[0].Value=paraInfo.Name;", code);
+            Assert.Contains("CommandType.Text, \"select CustomerID, Name from Customer where Name=@Name\", parms)", code);
+            Assert.Contains("return _info;", code);
+        }
+
+        [Fact]
+        public void ProviderDalCodeListsTheFunctions()
+        {
+            int dal = NewDal();
+            NameContorl nc = new NameContorl();
+            nc.Project_Model = "CustomerDAL";
+            GenPSDAL gen = new GenPSDAL(nc, shop.CustomerColumns, "GenPSDAL.lxf", GenDalDal.GetDalByPK(dal));
+            gen.Makethefile();
+            string code = gen.Readthefile("GenPSDAL.lxf");
+            Assert.Contains("public class CustomerDAL", code);
+            Assert.Contains("public void Delete()", code);
+            Assert.Contains("public CustomerInfo GetByName()", code);
+        }
+    }
+}
