@@ -1009,7 +1009,12 @@ namespace GenCode
 
         private void btnPclsAdd_Click(object sender, EventArgs e)
         {
-
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (DBInfo db in dblist)
+            {
+                sb.AppendLine(CYSAREX.GenCode.Dom.UIControl.ToUIString(db));
+            }
+            rtbCodes.Text = sb.ToString();
         }
 
 
@@ -1025,6 +1030,9 @@ namespace GenCode
         private void btnBLL_Click(object sender, EventArgs e)
         {
              string oldfile = "C:\\" + txtClassName.Text + ".cs";
+             Output outBll = new GenBll(dblist, ncInfo);
+             outBll.Makethefile();
+             rtbCodes.Text = outBll.Readthefile(oldfile);
         }
 
         protected override void Dispose(bool disposing)

@@ -31,6 +31,7 @@ namespace GenCode
             if (con.ShowDialog() == DialogResult.OK)
             {
                 myCodeDBType = con.CodeDBTYPE;
+                this.strDBType = con.DBType;
                 switch (myCodeDBType)
                 {
                     case CodeDBType.MsSql:
@@ -39,7 +40,6 @@ namespace GenCode
                         {
                             MySetting = con.DataBase;
                             TxtConninfo.Text = con.DataBase.ToString();
-                            this.strDBType = con.DBType;
                             DataTable dt = CYSAREX.GenCode.DBControl.GlobeDB.GetAllTables(MySetting);
                             for (int i = 0; i < dt.Rows.Count; i++)
                             {
@@ -118,7 +118,7 @@ namespace GenCode
                 myProject.PDataBaseConnection = this.TxtConninfo.Text;
                 myProject.P_DBType = this.myCodeDBType.ToString();
                 GenCodeDal myGenCodeDal = new GenCodeDal();
-                if (myGenCodeDal.CreateProject(myProject, aTables, this.MySetting, this.myCodeDBType.ToString().ToLower()))
+                if (myGenCodeDal.CreateProject(myProject, aTables, this.MySetting, this.strDBType))
                 {
                     MessageBox.Show("生成成功");
                     this.Close();

@@ -65,7 +65,7 @@ namespace GenCode
             {
                 if (((TwoID)trvDatabase.SelectedNode.Tag).Flag == 1)//单表
                 {
-                    if (MasterForms.MyProjectInfo.P_DBType.ToLower() == CodeDBType.SQLServer.ToString().ToLower() ||
+                    if (MasterForms.MyProjectInfo.P_DBType.ToLower() == CodeDBType.MsSql.ToString().ToLower() ||
                         MasterForms.MyProjectInfo.P_DBType.ToLower() == CodeDBType.MsDataCenter.ToString().ToLower())
                     {
                         int T_id = ((TwoID)trvDatabase.SelectedNode.Tag).ID;

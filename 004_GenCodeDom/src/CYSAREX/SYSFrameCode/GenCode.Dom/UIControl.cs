@@ -3,7 +3,7 @@ using CYSAREX.GenCode.Model;
 
 namespace CYSAREX.GenCode.Dom
 {
-    class UIControl
+    public class UIControl
     {
         public static string ToUIString(DBInfo db)
         {

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CYSAREX.GenCode.DAL;
+using CYSAREX.GenCode.Model;
+using GenCode;
+using Xunit;
+
+namespace GenCode.Tests
+{
+    /// <summary>
+    /// 程序的窗体：主窗口、代码查看、列设置、单表生成
+    /// </summary>
+    public class FormTests
+    {
+        static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+        }
+
+        static void Call(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+
+        static string Code(Control codeBox)
+        {
+            return codeBox.Controls[0].Text;
+        }
+
+        /// <summary>新建项目窗口所做的：ConnDB 给出的类型与版本</summary>
+        static ProjectInfo NewProject(CodeDBType type, string version)
+        {
+            Server.FillTable();
+            ProjectInfo p = new ProjectInfo();
+            p.PName = "窗体" + type;
+            p.PDataBaseConnection = Server.Shop("").ToString();
+            p.PContent = "";
+            p.P_DBType = type.ToString();
+            Assert.True(new GenCodeDal().CreateProject(p, new[] { "Customer", "Orders" }, Server.Shop(""), version));
+            return p;
+        }
+
+        [Fact]
+        public void MainWindowOpensAStoredProject()
+        {
+            ProjectInfo p = NewProject(CodeDBType.MsSql, "2000");
+            using (MasterForms main = new MasterForms())
+            {
+                ListBox projects = Field<ListBox>(main, "lstProject");
+                projects.SelectedIndex = projects.Items.Cast<ProjectInfo>().ToList().FindIndex(x => x.PID == p.PID);
+                Call(main, "btnOpen_Click");
+                Assert.Equal(p.PID, MasterForms.MyProjectInfo.PID);
+                Assert.Equal(p.PName, Field<Label>(main, "lblProject").Text);
+            }
+        }
+
+        [Fact]
+        public void CodeShowWritesEachLayerOfASqlServerTable()
+        {
+            MasterForms.MyProjectInfo = NewProject(CodeDBType.MsSql, "2005");
+            MasterForms.MyNameSpace = "Shop";
+            MasterForms.UseExt = false;
+            using (CodeShow show = new CodeShow())
+            {
+                show.Show();
+                TreeView tables = Field<TreeView>(show, "trvDatabase");
+                Assert.Equal(new[] { "Customer", "Orders" }, tables.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                tables.SelectedNode = tables.Nodes[0].Nodes[0];
+
+                Assert.Contains("namespace Shop.Model", Code(Field<Control>(show, "modelS")));
+                Assert.Contains("private decimal balance;", Code(Field<Control>(show, "modelS")));
+                Assert.Contains("new SqlParameter(PARM_NAME,SqlDbType.VarChar,50)", Code(Field<Control>(show, "dalS")));
+                Assert.Contains("GetInfoByPK (int id);", Code(Field<Control>(show, "idal1")));
+                Assert.Contains("namespace Shop.BLL", Code(Field<Control>(show, "bll1")));
+                Assert.Contains("namespace Shop.DALFactory", Code(Field<Control>(show, "factory1")));
+                Assert.Contains("CREATE PROCEDURE P_Customer_INSERT", Code(Field<Control>(show, "uSqlMaker1")));
+            }
+        }
+
+        [Fact]
+        public void CodeShowWritesAccessCodeForAnAccessProject()
+        {
+            MasterForms.MyProjectInfo = NewProject(CodeDBType.Access, "2005");
+            MasterForms.MyNameSpace = "Shop";
+            MasterForms.UseExt = true;
+            using (CodeShow show = new CodeShow())
+            {
+                show.Show();
+                TreeView tables = Field<TreeView>(show, "trvDatabase");
+                tables.SelectedNode = tables.Nodes[0].Nodes[0];
+                Assert.Contains("new OleDbParameter(PARM_NAME,SqlDbType.VarChar)", Code(Field<Control>(show, "dalS")));
+                Assert.Contains("private decimal? balance;", Code(Field<Control>(show, "modelS")));
+                Assert.Contains("insert into Customer(Name,Age,Joined,Balance,Active) values(@Name,@Age,@Joined,@Balance,@Active)", Code(Field<Control>(show, "uSqlMaker1")));
+                Assert.Contains("DELETE FROM Customer WHERE CustomerID = @CustomerID", Code(Field<Control>(show, "uSqlMaker1")));
+            }
+        }
+
+        [Fact]
+        public void ColumnSettingsListsTheColumnsOfEachTable()
+        {
+            MasterForms.MyProjectInfo = NewProject(CodeDBType.MsSql, "2005");
+            using (Columns_Settings settings = new Columns_Settings())
+            {
+                settings.Show();
+                ComboBox tables = Field<ComboBox>(settings, "cmdTable");
+                tables.SelectedIndex = 1;
+                IList<DBInfo> cols = (IList<DBInfo>)Field<DataGridView>(settings, "dataGridView1").DataSource;
+                Assert.Equal(new[] { "OrderID", "CustomerID", "Note" }, cols.Select(c => c.Column));
+            }
+        }
+
+        [Fact]
+        public void ConnDBGivesTheTypeVersionAndDatabase()
+        {
+            using (ConnDB conn = new ConnDB())
+            {
+                Field<ComboBox>(conn, "cboDBType").SelectedIndex = 0;
+                Field<TextBox>(conn, "txtServer").Text = Server.Host;
+                Field<TextBox>(conn, "txtPassWord").Text = Server.Password;
+                Call(conn, "btnConn_Click");
+                ComboBox databases = Field<ComboBox>(conn, "cboDataBase");
+                databases.SelectedIndex = databases.FindStringExact("Shop");
+                Assert.Equal(CodeDBType.MsSql, conn.CodeDBTYPE);
+                Assert.Equal("2000", conn.DBType);
+                Assert.Equal(Server.Shop("").ToString(), conn.DataBase.ToString());
+                Field<ComboBox>(conn, "cboDBType").SelectedIndex = 2;
+                Assert.Equal(CodeDBType.Access, conn.CodeDBTYPE);
+                Assert.Equal("access", conn.DBType);
+            }
+        }
+
+        [Fact]
+        public void SingleTableGeneratorWritesTheBllAndThePageMarkup()
+        {
+            Server.FillTable();
+            using (Codes codes = new Codes())
+            {
+                IList<DBInfo> cols = new CYSAREX.GenCode.DBControl.DB2005().GetAllDBInfos(Server.Shop("Customer"));
+                cols[0].UIType = "HiddenField";
+                cols[3].UIType = "InputCalendar";
+                IList<DBInfo> chosen = Field<IList<DBInfo>>(codes, "dblist");
+                foreach (DBInfo c in cols) chosen.Add(c);
+                CYSAREX.GenCode.CenterControl.Rule.NameContorl nc = Field<CYSAREX.GenCode.CenterControl.Rule.NameContorl>(codes, "ncInfo");
+                nc.Project_Model = "Customer";
+                nc.Project_Namespace = "Shop";
+
+                Call(codes, "btnBLL_Click");
+                Assert.Contains("namespace Shop.BLL", Field<RichTextBox>(codes, "rtbCodes").Text);
+
+                Call(codes, "btnPclsAdd_Click");
+                string page = Field<RichTextBox>(codes, "rtbCodes").Text;
+                Assert.Contains("<asp:TextBox ID=\"txtName\" runat=\"server\" MaxLength=\"50\"  ></asp:TextBox>", page);
+                Assert.Contains("<lxf:InputCalendar ID=\"dtJoined\" runat=\"server\" ></lxf:InputCalendar>", page);
+                Assert.Contains("<asp:HiddenField ID=\"hfCustomerID\" runat=\"server\"  />", page);
+                Assert.Equal(6, page.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length);
+            }
+        }
+    }
+}
