@@ -983,7 +983,7 @@ namespace GenCode
         {
             string oldfile = "genmodel.txt";
             IList<DBInfo> datalist = (IList<DBInfo>)dgvColumnS.DataSource;
-            Output outmodel = new GenModel(dblist);
+            Output outmodel = new GenModel(dblist, ncInfo);
             outmodel.Makethefile();
             rtbCodes.Text = outmodel.Readthefile(oldfile);
         }

@@ -133,7 +133,7 @@ namespace GenCode.Tests
         }
 
         [Fact]
-        public void SingleTableGeneratorWritesTheBllAndThePageMarkup()
+        public void SingleTableGeneratorWritesEachLayerAndThePageMarkup()
         {
             Server.FillTable();
             using (Codes codes = new Codes())
@@ -147,6 +147,12 @@ namespace GenCode.Tests
                 nc.Project_Model = "Customer";
                 nc.Project_Namespace = "Shop";
 
+                Call(codes, "btnModel_Click");
+                Assert.Contains("namespace Shop.Model", Field<RichTextBox>(codes, "rtbCodes").Text);
+                Call(codes, "btnSQLServerDAL_Click");
+                Assert.Contains("namespace Shop.SQLServerDAL", Field<RichTextBox>(codes, "rtbCodes").Text);
+                Call(codes, "btnIDAL_Click");
+                Assert.Contains("CustomerInfo GetInfoByPK (int id);", Field<RichTextBox>(codes, "rtbCodes").Text);
                 Call(codes, "btnBLL_Click");
                 Assert.Contains("namespace Shop.BLL", Field<RichTextBox>(codes, "rtbCodes").Text);
 
