@@ -114,11 +114,11 @@ CREATE TABLE Parainput (
 )
 GO
 
--- 函数执行语句的输出列
+-- 函数执行语句的输出列；存储过程的输出参数不对应表的列(c_id 为 0)
 CREATE TABLE Paraoutput (
     po_id int IDENTITY(1,1) PRIMARY KEY,
     f_id int NOT NULL REFERENCES [Function](f_id),
-    c_id int NOT NULL REFERENCES pColumns(c_id),
+    c_id int NOT NULL,
     p_name varchar(50) NOT NULL
 )
 GO
@@ -541,9 +541,10 @@ GO
 CREATE PROCEDURE P_Function_GetOutparaByPK
     @v_f_id int
 AS
-    SELECT c.c_id, c.c_colid, c.c_columnname, c.c_identity, c.c_primarykey, c.c_type, c.c_lenth, c.c_precision, c.c_digits, c.c_CanNull,
-           ISNULL(c.c_defaultValue, ''), ISNULL(c.c_description, ''), c.t_id
-    FROM Paraoutput o INNER JOIN pColumns c ON o.c_id = c.c_id
+    SELECT o.c_id, ISNULL(c.c_colid, 0), ISNULL(c.c_columnname, o.p_name), ISNULL(c.c_identity, 0), ISNULL(c.c_primarykey, 0), ISNULL(c.c_type, ''),
+           ISNULL(c.c_lenth, 0), ISNULL(c.c_precision, 0), ISNULL(c.c_digits, 0), ISNULL(c.c_CanNull, 0),
+           ISNULL(c.c_defaultValue, ''), ISNULL(c.c_description, ''), ISNULL(c.t_id, 0)
+    FROM Paraoutput o LEFT JOIN pColumns c ON o.c_id = c.c_id
     WHERE o.f_id = @v_f_id ORDER BY o.po_id
 GO
 

@@ -13,6 +13,7 @@ namespace GenCode.Tests
     /// <summary>
     /// 程序的窗体：主窗口、代码查看、列设置、单表生成
     /// </summary>
+    [Collection("窗体")]
     public class FormTests
     {
         static T Field<T>(object form, string name)

@@ -42,6 +42,14 @@ namespace GenCode
             this.label3 = new System.Windows.Forms.Label();
             this.txtNameSpace = new System.Windows.Forms.TextBox();
             this.chkUseExt = new System.Windows.Forms.CheckBox();
+            this.label4 = new System.Windows.Forms.Label();
+            this.cboDal = new System.Windows.Forms.ComboBox();
+            this.txtDalName = new System.Windows.Forms.TextBox();
+            this.btnNewDal = new System.Windows.Forms.Button();
+            this.label5 = new System.Windows.Forms.Label();
+            this.lstFunction = new System.Windows.Forms.ListBox();
+            this.btnNewFunction = new System.Windows.Forms.Button();
+            this.btnEditFunction = new System.Windows.Forms.Button();
             this.menuMain.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -179,11 +187,92 @@ namespace GenCode
             this.chkUseExt.UseVisualStyleBackColor = true;
             this.chkUseExt.CheckedChanged += new System.EventHandler(this.chkUseExt_CheckedChanged);
             // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(272, 155);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(35, 12);
+            this.label4.TabIndex = 9;
+            this.label4.Text = "DAL类";
+            // 
+            // cboDal
+            // 
+            this.cboDal.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cboDal.Location = new System.Drawing.Point(340, 152);
+            this.cboDal.Name = "cboDal";
+            this.cboDal.Size = new System.Drawing.Size(160, 20);
+            this.cboDal.TabIndex = 10;
+            this.cboDal.SelectedIndexChanged += new System.EventHandler(this.cboDal_SelectedIndexChanged);
+            // 
+            // txtDalName
+            // 
+            this.txtDalName.Location = new System.Drawing.Point(340, 180);
+            this.txtDalName.Name = "txtDalName";
+            this.txtDalName.Size = new System.Drawing.Size(84, 21);
+            this.txtDalName.TabIndex = 11;
+            // 
+            // btnNewDal
+            // 
+            this.btnNewDal.Location = new System.Drawing.Point(430, 179);
+            this.btnNewDal.Name = "btnNewDal";
+            this.btnNewDal.Size = new System.Drawing.Size(70, 23);
+            this.btnNewDal.TabIndex = 12;
+            this.btnNewDal.Text = "新建DAL类";
+            this.btnNewDal.UseVisualStyleBackColor = true;
+            this.btnNewDal.Click += new System.EventHandler(this.btnNewDal_Click);
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(272, 212);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(29, 12);
+            this.label5.TabIndex = 13;
+            this.label5.Text = "函数";
+            // 
+            // lstFunction
+            // 
+            this.lstFunction.FormattingEnabled = true;
+            this.lstFunction.ItemHeight = 12;
+            this.lstFunction.Location = new System.Drawing.Point(340, 210);
+            this.lstFunction.Name = "lstFunction";
+            this.lstFunction.Size = new System.Drawing.Size(160, 64);
+            this.lstFunction.TabIndex = 14;
+            // 
+            // btnNewFunction
+            // 
+            this.btnNewFunction.Location = new System.Drawing.Point(340, 280);
+            this.btnNewFunction.Name = "btnNewFunction";
+            this.btnNewFunction.Size = new System.Drawing.Size(75, 23);
+            this.btnNewFunction.TabIndex = 15;
+            this.btnNewFunction.Text = "添加函数";
+            this.btnNewFunction.UseVisualStyleBackColor = true;
+            this.btnNewFunction.Click += new System.EventHandler(this.btnNewFunction_Click);
+            // 
+            // btnEditFunction
+            // 
+            this.btnEditFunction.Location = new System.Drawing.Point(425, 280);
+            this.btnEditFunction.Name = "btnEditFunction";
+            this.btnEditFunction.Size = new System.Drawing.Size(75, 23);
+            this.btnEditFunction.TabIndex = 16;
+            this.btnEditFunction.Text = "修改函数";
+            this.btnEditFunction.UseVisualStyleBackColor = true;
+            this.btnEditFunction.Click += new System.EventHandler(this.btnEditFunction_Click);
+            // 
             // MasterForms
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(520, 310);
+            this.ClientSize = new System.Drawing.Size(520, 315);
+            this.Controls.Add(this.btnEditFunction);
+            this.Controls.Add(this.btnNewFunction);
+            this.Controls.Add(this.lstFunction);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.btnNewDal);
+            this.Controls.Add(this.txtDalName);
+            this.Controls.Add(this.cboDal);
+            this.Controls.Add(this.label4);
             this.Controls.Add(this.chkUseExt);
             this.Controls.Add(this.txtNameSpace);
             this.Controls.Add(this.label3);
@@ -222,5 +311,13 @@ namespace GenCode
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox txtNameSpace;
         private System.Windows.Forms.CheckBox chkUseExt;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.ComboBox cboDal;
+        private System.Windows.Forms.TextBox txtDalName;
+        private System.Windows.Forms.Button btnNewDal;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.ListBox lstFunction;
+        private System.Windows.Forms.Button btnNewFunction;
+        private System.Windows.Forms.Button btnEditFunction;
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using CYSAREX.GenCode.Model;
 using CYSAREX.GenCode.DAL;
@@ -51,6 +53,67 @@ namespace GenCode
             bool open = MyProjectInfo != null;
             lblProject.Text = open ? MyProjectInfo.PName : "(未打开项目)";
             mnuCodeShow.Enabled = mnuColumns.Enabled = open;
+            btnNewDal.Enabled = btnNewFunction.Enabled = btnEditFunction.Enabled = open;
+            if (open)
+                LoadDals();
+        }
+
+        /// <summary>
+        /// 列出项目的DAL类
+        /// </summary>
+        private void LoadDals()
+        {
+            cboDal.DataSource = new GenDalDal().GetAllDalByPID(MyProjectInfo.PID);
+            cboDal.DisplayMember = "D_name";
+        }
+
+        /// <summary>
+        /// 列出所选DAL类的函数
+        /// </summary>
+        private void cboDal_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            lstFunction.DataSource = cboDal.SelectedItem == null ? null : GenDalDal.GetAllFunctionByDal((DalInfo)cboDal.SelectedItem);
+            lstFunction.DisplayMember = "F_name";
+        }
+
+        private void btnNewDal_Click(object sender, EventArgs e)
+        {
+            if (txtDalName.Text.Trim().Length > 0)
+            {
+                DalInfo dal = new DalInfo();
+                dal.D_name = txtDalName.Text.Trim();
+                dal.P_id = MyProjectInfo.PID;
+                int id = GenDalDal.InsertDal(dal);
+                LoadDals();
+                cboDal.SelectedIndex = ((IList<DalInfo>)cboDal.DataSource).ToList().FindIndex(d => d.D_id == id);
+            }
+        }
+
+        /// <summary>
+        /// 为所选DAL类添加函数，或修改所选函数
+        /// </summary>
+        private void OpenWizard(bool isNew)
+        {
+            if (cboDal.SelectedItem == null || (!isNew && lstFunction.SelectedItem == null))
+                return;
+            ConfigureSQL wizard = new ConfigureSQL();
+            wizard.P_ID = MyProjectInfo.PID;
+            wizard.DID = ((DalInfo)cboDal.SelectedItem).D_id;
+            ConfigureSQL.IsNew = isNew;
+            if (!isNew)
+                ConfigureSQL.F_ID = ((FunctionInfo)lstFunction.SelectedItem).F_id;
+            wizard.ShowDialog(this);
+            cboDal_SelectedIndexChanged(cboDal, EventArgs.Empty);
+        }
+
+        private void btnNewFunction_Click(object sender, EventArgs e)
+        {
+            OpenWizard(true);
+        }
+
+        private void btnEditFunction_Click(object sender, EventArgs e)
+        {
+            OpenWizard(false);
         }
 
         private void mnuNewProject_Click(object sender, EventArgs e)

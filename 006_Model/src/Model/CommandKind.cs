@@ -7,5 +7,15 @@ namespace CYSAREX.GenCode.Model
     {
         SQLText = 1,
         StoredProcedure = 2,
+
+        ///<summary>
+        ///SQL语句,同SQLText
+        ///</summary>
+        SQL = 1,
+
+        ///<summary>
+        ///存储过程,同StoredProcedure
+        ///</summary>
+        PROC = 2,
     }
 }

@@ -64,5 +64,25 @@ namespace CYSAREX.GenCode.Model
         ///其它执行方式
         ///</summary>
         Other=12,
+
+        ///<summary>
+        ///执行,同ExecuteNonquery
+        ///</summary>
+        EXECUTE=7,
+
+        ///<summary>
+        ///SQL语句:查询全部
+        ///</summary>
+        Seleteall=13,
+
+        ///<summary>
+        ///SQL语句:查询前几行
+        ///</summary>
+        SelectTop=14,
+
+        ///<summary>
+        ///SQL语句:按参数查询
+        ///</summary>
+        SelectByParam=15,
     }
 }

@@ -47,5 +47,10 @@ namespace CYSAREX.GenCode.Model
         ///多值,同MultiSystemType
         ///</summary>
         MultiValue = 2,
+
+        ///<summary>
+        ///返回SqlDataReader
+        ///</summary>
+        DataReader = 5,
     }
 }

@@ -27,7 +27,7 @@ namespace GenCode.Contorl
         /// </summary>
         private void BtnNewTab_Click(object sender, EventArgs e)
         {
-            SelectColumn mySelectcr = new SelectColumn();
+            SelectTable mySelectcr = new SelectTable();
             mySelectcr.ShowDialog();
             dgvTable.DataSource = mySelectcr.SelectColumns;
             currentdbs = mySelectcr.SelectColumns;
