@@ -166,7 +166,6 @@ public sealed class Connection
 
     bool Login(byte[] data, TdsWriter w)
     {
-        TdsReader r = new TdsReader(data);
         int requested = BitConverter.ToInt32(data, 8);
         string Field(int at)
         {

@@ -75,7 +75,7 @@ public sealed class TdsReader
     public string BVarChar() => Unicode(Byte());
     public string UsVarChar() => Unicode(UShort());
 
-    /// <summary>Skips ALL_HEADERS and returns the transaction descriptor it names, if any.</summary>
+    /// <summary>Skips ALL_HEADERS (the transaction descriptor and request count that precede a request).</summary>
     public void SkipAllHeaders()
     {
         int total = BitConverter.ToInt32(buf, Pos);

@@ -7,25 +7,32 @@ using CYSAREX.GenCode.DAL;
 using CYSAREX.GenCode.Model;
 using GenCode;
 using Xunit;
+using static GenCode.Tests.Forms;
 
 namespace GenCode.Tests
 {
+    /// <summary>
+    /// 像设计器事件那样操作窗体的控件和处理程序
+    /// </summary>
+    static class Forms
+    {
+        public static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
+        }
+
+        public static void Call(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+        }
+    }
+
     /// <summary>
     /// 程序的窗体：主窗口、代码查看、列设置、单表生成
     /// </summary>
     [Collection("窗体")]
     public class FormTests
     {
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
-        }
-
-        static void Call(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
-        }
-
         static string Code(Control codeBox)
         {
             return codeBox.Controls[0].Text;

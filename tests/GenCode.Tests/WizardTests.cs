@@ -8,6 +8,7 @@ using CYSAREX.GenCode.Model;
 using GenCode;
 using GenCode.Contorl;
 using Xunit;
+using static GenCode.Tests.Forms;
 
 namespace GenCode.Tests
 {
@@ -19,16 +20,6 @@ namespace GenCode.Tests
     {
         readonly ShopProject shop;
         public WizardTests(ShopProject shop) { this.shop = shop; }
-
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
-        }
-
-        static void Call(object form, string handler)
-        {
-            form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
-        }
 
         static void Choose(ComboBox cbo, string text)
         {
