@@ -55,13 +55,22 @@ namespace GenCode.Tests
         public void MainWindowOpensAStoredProject()
         {
             ProjectInfo p = NewProject(CodeDBType.MsSql, "2000");
+            ProjectInfo withDal = NewProject(CodeDBType.MsSql, "2000");
+            DalInfo d = new DalInfo();
+            d.D_name = "CustomerDAL";
+            d.P_id = withDal.PID;
+            GenFunctionDal.InsertFunction(DalTests.Function(GenDalDal.InsertDal(d), "GetAll", CommandKind.SQLText, "select CustomerID from Customer",
+                ProcType.ExecuteReader, TypeTrans.NoResult, TypeTrans.IListModel, "IList<CustomerInfo>"));
+            MasterForms.MyProjectInfo = withDal;
             using (MasterForms main = new MasterForms())
             {
+                Assert.Single(Field<ListBox>(main, "lstFunction").Items);
                 ListBox projects = Field<ListBox>(main, "lstProject");
                 projects.SelectedIndex = projects.Items.Cast<ProjectInfo>().ToList().FindIndex(x => x.PID == p.PID);
                 Call(main, "btnOpen_Click");
                 Assert.Equal(p.PID, MasterForms.MyProjectInfo.PID);
                 Assert.Equal(p.PName, Field<Label>(main, "lblProject").Text);
+                Assert.Empty(Field<ListBox>(main, "lstFunction").Items);
             }
         }
 

@@ -22,13 +22,14 @@ namespace GenCode.Tests
         }
 
         [Fact]
-        public void SqlMakerWritesTheFourStatementsOfATable()
+        public void SqlMakerWritesTheFiveStatementsOfATable()
         {
             IList<DBInfo> cols = Customer();
             Assert.Equal("insert into Customer(Name,Age) values(@Name,@Age)", SqlMaker.Sql_of_insert(cols));
             Assert.Equal("update Customer set Name=@Name,Age=@Age where Id=@Id", SqlMaker.Sql_of_update(cols));
             Assert.Equal("DELETE FROM Customer WHERE Id = @Id", SqlMaker.Sql_of_delete(cols));
             Assert.Equal("SELECT  Id,Name,Age from Customer where Id=@Id", SqlMaker.Sql_of_select_by_pk(cols));
+            Assert.Equal("SELECT  Id,Name,Age from Customer", SqlMaker.Sql_of_select(cols));
         }
 
         [Fact]
@@ -39,6 +40,7 @@ namespace GenCode.Tests
             Assert.Equal("", SqlMaker.Sql_of_update(none));
             Assert.Equal("", SqlMaker.Sql_of_delete(none));
             Assert.Equal("", SqlMaker.Sql_of_select_by_pk(none));
+            Assert.Equal("", SqlMaker.Sql_of_select(none));
         }
 
         [Fact]

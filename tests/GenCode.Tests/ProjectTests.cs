@@ -36,6 +36,7 @@ namespace GenCode.Tests
             Assert.Equal("测试项目", stored.PContent);
             Assert.Equal(dbType, stored.P_DBType);
             Assert.Equal(DateTime.Today, stored.PCreateTime.Date);
+            Assert.Contains(dal.GetAllProcByProject(stored).Cast<System.Data.DataRowView>(), r => (string)r["routine_name"] == "P_Customer_Insert");
 
             IList<TableInfo> tables = dal.GetTableByPID(p.PID);
             Assert.Equal(new[] { "Customer", "Orders" }, tables.Select(t => t.T_name));

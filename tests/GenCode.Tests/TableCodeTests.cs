@@ -80,13 +80,19 @@ namespace GenCode.Tests
             Assert.Contains("new SqlParameter(PARM_JOINED,SqlDbType.DateTime,8)", code);
             Assert.Contains("model.Balance=rdr.GetDecimal(4);", code);
             Assert.Contains("model.Active=rdr.GetBoolean(5);", code);
+            Assert.Contains("if(info.Balance.HasValue == true)", StoredCustomer.Code(new GenDAL(table.Columns, table.Names(true))));
         }
 
         [Fact]
         public void InterfacesFactoriesAndBusinessClassesAreWritten()
         {
-            Assert.Contains("CustomerInfo GetInfoByPK (int id);", StoredCustomer.Code(new GenIDAL(table.Columns, table.Names(false))));
-            Assert.Contains("CustomerInfo GetInfoByPK (int id);", StoredCustomer.Code(new GenAccessIDAL(table.Columns, table.Names(false))));
+            foreach (string idal in new[] { StoredCustomer.Code(new GenIDAL(table.Columns, table.Names(false))), StoredCustomer.Code(new GenAccessIDAL(table.Columns, table.Names(false))) })
+            {
+                Assert.Contains("CustomerInfo GetInfoByPK (int id);", idal);
+                Assert.Contains("using Shop.Model;", idal);
+                Assert.Contains("namespace Shop.IDAL", idal);
+                Assert.Contains("public interface ICustomerDAL", idal);
+            }
             Assert.Contains("public static ICustomerDAL Create()", StoredCustomer.Code(new GenFactory(table.Columns, table.Names(false))));
             Assert.Contains("public static Shop.IDAL.ICustomerDAL CreateICustomerDAL()", StoredCustomer.Code(new GenAccessFactory(table.Columns, table.Names(false))));
             Assert.Contains("public CustomerInfo GetInfoByPK(int id)", StoredCustomer.Code(new GenBll(table.Columns, table.Names(false))));

@@ -230,7 +230,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
                     }
                     else
                     {
-                        cw.WriteStartFunction(string.Format("if({0}.HasValue == true)", NameManage.GetPubName(_dbinfos[i2])));
+                        cw.WriteStartFunction(string.Format("if(info.{0}.HasValue == true)", NameManage.GetPubName(_dbinfos[i2])));
                         cw.WriteFullLine(string.Format("parms[{0}].Value=info.{1};", index, NameManage.GetPubName(_dbinfos[i2])));
                         cw.WriteFinishFunction();
                         cw.WriteStartFunction("else");
@@ -288,7 +288,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
                 }
                 else
                 {
-                    cw.WriteStartFunction(string.Format("if({0}.HasValue == true)",  NameManage.GetPubName(_dbinfos[i])));
+                    cw.WriteStartFunction(string.Format("if(info.{0}.HasValue == true)",  NameManage.GetPubName(_dbinfos[i])));
                     cw.WriteFullLine(string.Format("parms[{0}].Value=info.{1};", index, NameManage.GetPubName(_dbinfos[i])));
                     cw.WriteFinishFunction();
                     cw.WriteStartFunction("else");

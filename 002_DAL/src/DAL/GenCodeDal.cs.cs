@@ -110,7 +110,7 @@ namespace CYSAREX.GenCode.DAL
 
         public DataView GetAllProcByProject(ProjectInfo info)
         {
-            return null;
+            return GetAllProc(info.PDataBaseConnection).DefaultView;
         }
 
         /// <summary>

@@ -65,6 +65,7 @@ namespace GenCode
         {
             cboDal.DataSource = new GenDalDal().GetAllDalByPID(MyProjectInfo.PID);
             cboDal.DisplayMember = "D_name";
+            cboDal_SelectedIndexChanged(cboDal, EventArgs.Empty);
         }
 
         /// <summary>

@@ -64,8 +64,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         {
             cw.WriteFullLine("using System;");
             cw.WriteFullLine("using System.Collections.Generic;");
-            cw.WriteStartFunction("namespace " + nc.SpcModel);
-            cw.WriteStartFunction("public interface " + nc.CMModel);
+            cw.WriteFullLine("using " + nc.SpcModel + ";");
+            cw.WriteStartFunction("namespace " + nc.SpcIDAL);
+            cw.WriteStartFunction("public interface " + nc.CMIDAL);
             cw.WriteFullLine(string.Format("void Insert ({0} info);", nc.CMModel));
             cw.WriteFullLine(string.Format("void Update ({0} info);", nc.CMModel));
             cw.WriteFullLine(string.Format("void Delete ({0} info);", nc.CMModel));

@@ -71,7 +71,18 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         public static string Sql_of_select(IList<DBInfo> _dbinfos)
         {
-            return null;
+            if (_dbinfos.Count == 0)
+                return string.Empty;
+
+            StringBuilder sb = new StringBuilder();
+            sb.Append("SELECT  ");
+            ListSeparator columns = new ListSeparator();
+            foreach (DBInfo info in _dbinfos)
+                columns.Add(info.Column);
+            sb.Append(columns.ToString());
+            sb.Append(" from ");
+            sb.Append(_dbinfos[0].Tablename);
+            return sb.ToString();
         }
 
         public static string Sql_of_select_by_pk(IList<DBInfo> _dbinfos)

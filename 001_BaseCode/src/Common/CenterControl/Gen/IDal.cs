@@ -59,11 +59,12 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 			//using
     		cw.WriteFullLine("using System;");
     		cw.WriteFullLine("using System.Collections.Generic;");
+    		cw.WriteFullLine("using "+nc.SpcModel+";");
     		
     		//namespace开始
- 			cw.WriteStartFunction("namespace "+nc.SpcModel);
+ 			cw.WriteStartFunction("namespace "+nc.SpcIDAL);
  			//类开始
- 			cw.WriteStartFunction("public interface "+nc.CMModel);
+ 			cw.WriteStartFunction("public interface "+nc.CMIDAL);
  			cw.WriteFullLine(string.Format("void Insert ({0} info);",nc.CMModel));
  			cw.WriteFullLine(string.Format("void Update ({0} info);",nc.CMModel));
  			cw.WriteFullLine(string.Format("void Delete ({0} info);",nc.CMModel));
