@@ -174,6 +174,7 @@ INSERT INTO para VALUES ('bit', 'bool', 'bool?', 'SqlDbType.Bit', 'GetBoolean', 
 INSERT INTO para VALUES ('varbinary', 'byte[]', 'byte[]', 'SqlDbType.VarBinary', 'GetValue', 'bin', 'false')
 INSERT INTO para VALUES ('binary', 'byte[]', 'byte[]', 'SqlDbType.Binary', 'GetValue', 'bin', 'false')
 INSERT INTO para VALUES ('timestamp', 'byte[]', 'byte[]', 'SqlDbType.Timestamp', 'GetValue', 'bin', 'false')
+INSERT INTO para VALUES ('uniqueidentifier', 'Guid', 'Guid?', 'SqlDbType.UniqueIdentifier', 'GetGuid', 'guid', 'true')
 GO
 
 INSERT INTO SysType (st_name) VALUES ('void')

@@ -944,6 +944,8 @@ namespace GenCode
         {
 
             IList<DBInfo> datalist = (IList<DBInfo>)dgvColumnS.DataSource;
+            if (datalist == null)
+                return;
 
             foreach (DBInfo db in datalist)
             {

@@ -59,6 +59,11 @@ namespace GenCode.Tests
             int fid = GenFunctionDal.InsertFunction(f);
             Assert.True(fid > 0);
 
+            // 后一项写入失败时整批回滚，返回 -1
+            Assert.Equal(-1, GenFunctionDal.InsertParainput(fid, new List<ParamterInfo> { new ParamterInfo("@Note", "nvarchar", 100, "IN"), new ParamterInfo("@Age", null, 4, "IN") }));
+            Assert.Equal(-1, GenFunctionDal.InsertParaOutput(fid, new[] { shop.OrderColumns[0], new DBInfo() }));
+            Assert.Equal(-1, GenFunctionDal.InsertFunctionPara(fid, new List<ParamterInfo> { new ParamterInfo("@note", "nvarchar", 100, "IN"), new ParamterInfo("@age", null, 4, "IN") }));
+
             GenFunctionDal.InsertParainput(fid, new List<ParamterInfo> { new ParamterInfo("@v_CustomerID", "int", 0, "IN"), new ParamterInfo("@Note", "nvarchar", 100, "IN") });
             GenFunctionDal.InsertParaOutput(fid, new[] { shop.OrderColumns[0], shop.OrderColumns[2] });
             GenFunctionDal.InsertFunctionPara(fid, new List<ParamterInfo> { new ParamterInfo("@customerID", "int", 4, "IN") });

@@ -129,17 +129,59 @@ namespace GenCode.Tests
             }
         }
 
+        /// <summary>在连接窗口中连接替身并选中 Shop 库</summary>
+        static void ChooseShop(ConnDB conn)
+        {
+            Field<ComboBox>(conn, "cboDBType").SelectedIndex = 0;
+            Field<TextBox>(conn, "txtServer").Text = Server.Host;
+            Field<TextBox>(conn, "txtPassWord").Text = Server.Password;
+            Call(conn, "btnConn_Click");
+            ComboBox databases = Field<ComboBox>(conn, "cboDataBase");
+            databases.SelectedIndex = databases.FindStringExact("Shop");
+        }
+
+        [Fact]
+        public void NewProjectListsOnlyTheTablesOfTheChosenDatabase()
+        {
+            using (NewProject form = new NewProject())
+            {
+                form.Show();
+                ListBox tables = Field<ListBox>(form, "LstDBTable");
+                ListBox chosen = Field<ListBox>(form, "LstMakeTable");
+                int count = 0;
+                for (int i = 0; i < 2; i++)
+                {
+                    // 选择数据库的对话框：连接后按“确定”
+                    Timer timer = new Timer();
+                    timer.Tick += delegate
+                    {
+                        timer.Stop();
+                        ConnDB conn = Application.OpenForms.OfType<ConnDB>().Single();
+                        ChooseShop(conn);
+                        conn.DialogResult = DialogResult.OK;
+                    };
+                    timer.Start();
+                    Call(form, "BtnSelectDB_Click");
+                    if (i == 0)
+                    {
+                        count = tables.Items.Count;
+                        tables.SelectedIndex = tables.FindStringExact("Customer");
+                        Call(form, "BtnAddTable_Click");
+                        Assert.Single(chosen.Items);
+                    }
+                }
+                Assert.Equal(count, tables.Items.Count);
+                Assert.Contains("Customer", tables.Items.Cast<object>().Select(x => x.ToString()));
+                Assert.Empty(chosen.Items);
+            }
+        }
+
         [Fact]
         public void ConnDBGivesTheTypeVersionAndDatabase()
         {
             using (ConnDB conn = new ConnDB())
             {
-                Field<ComboBox>(conn, "cboDBType").SelectedIndex = 0;
-                Field<TextBox>(conn, "txtServer").Text = Server.Host;
-                Field<TextBox>(conn, "txtPassWord").Text = Server.Password;
-                Call(conn, "btnConn_Click");
-                ComboBox databases = Field<ComboBox>(conn, "cboDataBase");
-                databases.SelectedIndex = databases.FindStringExact("Shop");
+                ChooseShop(conn);
                 Assert.Equal(CodeDBType.MsSql, conn.CodeDBTYPE);
                 Assert.Equal("2000", conn.DBType);
                 Assert.Equal(Server.Shop("").ToString(), conn.DataBase.ToString());
@@ -164,6 +206,7 @@ namespace GenCode.Tests
                 nc.Project_Model = "Customer";
                 nc.Project_Namespace = "Shop";
 
+                Call(codes, "btnReSet_Click");
                 Call(codes, "btnModel_Click");
                 Assert.Contains("namespace Shop.Model", Field<RichTextBox>(codes, "rtbCodes").Text);
                 Call(codes, "btnSQLServerDAL_Click");

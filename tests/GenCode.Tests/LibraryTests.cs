@@ -30,6 +30,8 @@ namespace GenCode.Tests
             Assert.Equal("DELETE FROM Customer WHERE Id = @Id", SqlMaker.Sql_of_delete(cols));
             Assert.Equal("SELECT  Id,Name,Age from Customer where Id=@Id", SqlMaker.Sql_of_select_by_pk(cols));
             Assert.Equal("SELECT  Id,Name,Age from Customer", SqlMaker.Sql_of_select(cols));
+            cols[1].PrimaryKey = true;
+            Assert.Equal("DELETE FROM Customer WHERE Id = @Id AND Name = @Name", SqlMaker.Sql_of_delete(cols));
         }
 
         [Fact]
@@ -52,6 +54,8 @@ namespace GenCode.Tests
             ls.Add("b=2");
             Assert.Equal(2, ls.Count);
             Assert.Equal("a=1 AND b=2", ls.ToString());
+            Assert.Equal("a=1 AND b=2", ls.ToString());
+            Assert.Equal(new[] { "a=1", "b=2" }, ls.ToStringArray());
             Assert.Equal("", new ListSeparator().ToString());
         }
 

@@ -23,6 +23,11 @@ namespace GenCode.Tests
             int order = shop.NewModel("OrderInfo", shop.Orders, shop.OrderColumns);
             Assert.True(new GenCodeDal().InsertModelRelation(customer, order, shop.CustomerColumns[0].C_ID, shop.OrderColumns[1].C_ID));
 
+            // 由名称、列和子模型构造
+            string built = StoredCustomer.Code(new GenPSModel(new NameContorl("Shop", "Customer"), shop.CustomerColumns, new List<ModelInfo>()));
+            Assert.Contains("public class CustomerInfo", built);
+            Assert.Contains("private DateTime _joined;", built);
+
             string code = StoredCustomer.Code(new GenPSModel(GenModelDal.GetFullModelbyID(customer)));
             Assert.Contains("public class CustomerInfo", code);
             Assert.Contains("private int _customerid;", code);
@@ -46,6 +51,9 @@ namespace GenCode.Tests
                 ProcType.ExecuteNonquery, TypeTrans.SingleValue, TypeTrans.NoResult, "void"));
             GenFunctionDal.InsertParainput(f, new List<ParamterInfo> { new ParamterInfo("@CustomerID", "int", 4, "IN") });
             GenFunctionDal.InsertFunctionPara(f, new List<ParamterInfo> { new ParamterInfo("@customerID", "int", 4, "IN") });
+
+            GenFunctionDal.InsertFunction(DalTests.Function(dal, "Reset", CommandKind.SQLText, "update Customer set Active=1",
+                ProcType.ExecuteNonquery, TypeTrans.NoResult, TypeTrans.NoResult, "void"));
 
             f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "Count", CommandKind.SQLText, "select count(*) from Customer where Age>@Age",
                 ProcType.ExecuteScalar, TypeTrans.SingleValue, TypeTrans.SingleValue, "int"));
@@ -74,11 +82,14 @@ namespace GenCode.Tests
             Assert.Contains("SqlHelper.ExecuteNonQuery(SqlHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure,P_CUSTOMER_DELETE,parms);", code);
 
             Assert.Contains("public int Count(int age)", code);
-            Assert.Contains("return (int)SqlHelper.ExecuteScalar(SqlHelper.CONN_STRING_DTC_INV, CommandType.Text,", code);
+            Assert.Contains("return (int)SqlHelper.ExecuteScalar(SqlHelper.CONN_STRING_DTC_INV, CommandType.Text,\"select count(*) from Customer where Age>@Age\",parms);", code);
+            Assert.Contains("SqlHelper.ExecuteNonQuery(SqlHelper.CONN_STRING_DTC_INV, CommandType.Text,\"update Customer set Active=1\",parms);", code);
+            Assert.Contains("using System.Collections.Generic;", code);
 
             Assert.Contains("public IList<CustomerInfo> GetAll()", code);
             Assert.Contains("SqlHelper.ExecuteReader(SqlHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, P_CUSTOMER_SELECTALL, parms)", code);
             Assert.Contains("_info.Name = rdr.GetString(1);", code);
+            Assert.True(code.IndexOf("_info = new") > code.IndexOf("while(rdr.Read())"));
 
             Assert.Contains("public CustomerInfo GetByName(CustomerInfo paraInfo)", code);
             Assert.Contains("parms[0].Value=paraInfo.Name;", code);

@@ -41,6 +41,17 @@ namespace GenCode.Tests
         }
 
         [Fact]
+        public void AccessColumnTypesHaveTheirSqlNames()
+        {
+            IDBContorl access = DBControlFactory.CreateNewDBC("Access");
+            System.Reflection.MethodInfo type = access.GetType().GetMethod("GetAccessType", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            // 短整型、双精度、货币、小数、GUID、字符
+            Assert.Equal(new[] { "smallint", "float", "money", "decimal", "uniqueidentifier", "char" }, new[] { 2, 5, 6, 131, 72, 129 }.Select(t => (string)type.Invoke(access, new object[] { t })));
+            Server.FillTable();
+            Assert.Equal("Guid", CYSAREX.GenCode.CenterControl.Rule.NameManage.GetPara("uniqueidentifier", "cstype"));
+        }
+
+        [Fact]
         public void Db2000ReadsTheForeignKey()
         {
             DBInfo fk = new DB2000().GetAllDBInfos(Server.Shop("Orders")).Single(c => c.Column == "CustomerID");

@@ -1,3 +1,4 @@
+using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Linq;
 using CYSAREX.GenCode.CenterControl.Gen;
@@ -45,6 +46,18 @@ namespace GenCode.Tests
             Assert.DoesNotContain("Unknown", code);
             return code;
         }
+
+        /// <summary>编译写出的代码；DBUtility.SQLHelper 只给出所用的成员</summary>
+        public static void Compiles(string client, string prefix, params string[] code)
+        {
+            string helper = "namespace DBUtility { using System.Data; using System.Data.#; public abstract class SQLHelper { public static readonly string CONN_STRING_DTC_INV = \"\";"
+                + " public static int ReturnNonQuery(string c, CommandType t, string s, params @Parameter[] p) { return 0; }"
+                + " public static @DataReader ExecuteReader(string c, CommandType t, string s, params @Parameter[] p) { return null; } } }";
+            CompilerParameters options = new CompilerParameters(new[] { "System.dll", "System.Data.dll" });
+            options.GenerateInMemory = true;
+            CompilerResults results = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(options, code.Concat(new[] { helper.Replace("#", client).Replace("@", prefix) }).ToArray());
+            Assert.Empty(results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning).Select(e => e.ToString()));
+        }
     }
 
     /// <summary>
@@ -81,6 +94,28 @@ namespace GenCode.Tests
             Assert.Contains("model.Balance=rdr.GetDecimal(4);", code);
             Assert.Contains("model.Active=rdr.GetBoolean(5);", code);
             Assert.Contains("if(info.Balance.HasValue == true)", StoredCustomer.Code(new GenDAL(table.Columns, table.Names(true))));
+            Assert.Contains("private const string SQL_GETINFOBYPK = \"SELECT  CustomerID,Name,Age,Joined,Balance,Active from Customer where CustomerID=@CustomerID\";", code);
+
+            // 主键不是第一列时，Delete 的参数数组只有主键一项
+            string delete = StoredCustomer.Code(new GenDAL(table.Columns.Skip(1).Concat(table.Columns.Take(1)).ToList(), table.Names(false)));
+            delete = delete.Substring(delete.IndexOf("public int Delete"));
+            Assert.Contains("parms[0].Value=info.CustomerID;", delete.Substring(0, delete.IndexOf("GetAllInfo")));
+
+            // 以文件名、命名空间和类名构造
+            GenDAL named = new GenDAL("GenDal_named.lxf", "Shop", "Customer", table.Columns);
+            Assert.Contains("public class CustomerDAL", StoredCustomer.Code(named));
+            GenAccessDAL access = new GenAccessDAL("GenAccessDal_named.lxf", "Shop", "Customer", table.Columns);
+            Assert.Contains("namespace Shop.SQLServerDAL", StoredCustomer.Code(access));
+        }
+
+        [Fact]
+        public void DalCodeCompilesWithItsModel()
+        {
+            foreach (bool ext in new[] { false, true })
+            {
+                StoredCustomer.Compiles("SqlClient", "Sql", StoredCustomer.Code(new GenSqlServerModel(table.Columns, table.Names(ext))), StoredCustomer.Code(new GenDAL(table.Columns, table.Names(ext))));
+                StoredCustomer.Compiles("OleDb", "OleDb", StoredCustomer.Code(new GenAccessModel(table.Columns, table.Names(ext))), StoredCustomer.Code(new GenAccessDAL(table.Columns, table.Names(ext))));
+            }
         }
 
         [Fact]
@@ -93,8 +128,13 @@ namespace GenCode.Tests
                 Assert.Contains("namespace Shop.IDAL", idal);
                 Assert.Contains("public interface ICustomerDAL", idal);
             }
-            Assert.Contains("public static ICustomerDAL Create()", StoredCustomer.Code(new GenFactory(table.Columns, table.Names(false))));
-            Assert.Contains("public static Shop.IDAL.ICustomerDAL CreateICustomerDAL()", StoredCustomer.Code(new GenAccessFactory(table.Columns, table.Names(false))));
+            string factory = StoredCustomer.Code(new GenFactory(table.Columns, table.Names(false)));
+            Assert.Contains("public static ICustomerDAL Create()", factory);
+            Assert.Contains("string className = path + \".CustomerDAL\";", factory);
+            string accessFactory = StoredCustomer.Code(new GenAccessFactory(table.Columns, table.Names(false)));
+            Assert.Contains("public static Shop.IDAL.ICustomerDAL CreateICustomerDAL()", accessFactory);
+            Assert.Contains("using System.Reflection;", accessFactory);
+            Assert.Contains("string path = ", accessFactory);
             Assert.Contains("public CustomerInfo GetInfoByPK(int id)", StoredCustomer.Code(new GenBll(table.Columns, table.Names(false))));
             Assert.Contains("public CustomerInfo GetInfoByPK(int id)", StoredCustomer.Code(new GenAccessBLL(table.Columns, table.Names(false))));
         }
@@ -102,10 +142,16 @@ namespace GenCode.Tests
         [Fact]
         public void ServerSqlWritesTheProceduresWithTheColumnTypes()
         {
-            string code = StoredCustomer.Code(new GenServerSQL(table.Columns, table.Names(false)));
+            GenServerSQL sql = new GenServerSQL(table.Columns, table.Names(false));
+            GenBll bll = new GenBll(table.Columns, table.Names(false));
+            sql.Makethefile();
+            bll.Makethefile();
+            string code = sql.Readthefile("");
             Assert.Contains("CREATE PROCEDURE P_Customer_INSERT", code);
             Assert.Contains("@Name varchar(50),", code);
             Assert.Contains("@Joined datetime,", code);
+            Assert.Contains("@Balance decimal(10,2),", code);
+            Assert.Contains("public CustomerInfo GetInfoByPK(int id)", bll.Readthefile(""));
         }
 
         [Fact]

@@ -54,6 +54,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             _filename = filename;
             _classname = classname;
             _namespacename = namespacename;
+            this.nc = new NameContorl(namespacename, classname);
             cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             this.Init();
@@ -140,7 +141,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_UPDATE", "sp_Module_Update"));
             cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_DELETE", "sp_Module_DELETE"));
             cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_SELECT_ALL", "sp_Module_SELECT"));
-            cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_GETINFOBYPK", "SQL_GETINFOBYPK"));
+            cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_GETINFOBYPK", SqlMaker.Sql_of_select_by_pk(_dbinfos)));
             foreach (var info in _dbinfos)
             {
                 cw.WriteFullLine(string.Format("private const string {0} = \"@{1}\";",parm(info), info.Column));
@@ -191,7 +192,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
                 }
             }
             cw.WriteFullLine();
-            cw.WriteFullLine(string.Format("SQLHelper.ReturnNonQuery(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, SP_INSERT_,parms);",
+            cw.WriteFullLine(string.Format("return SQLHelper.ReturnNonQuery(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, SQL_INSERT,parms);",
                                             NameManage.GetPara(this.maintype, "cstype")));
             cw.WriteFinishFunction();
         }
@@ -219,6 +220,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
             }
             cw.WriteFinishFunction();
+            cw.WriteExpressionEnd();
             int index = 0;
             for (int i2 = 0; i2 < _dbinfos.Count; i2++)
             {
@@ -318,15 +320,16 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             }
             cw.WriteFinishFunction();
             cw.WriteExpressionEnd();
+            int k = 0;
             for (int i = 0; i < _dbinfos.Count;i++)
             {
                 if (_dbinfos[i].PrimaryKey)
                 {
-                    cw.WriteFullLine(string.Format("parms[{0}].Value=info.{1};", i, NameManage.GetPubName(_dbinfos[i])));
+                    cw.WriteFullLine(string.Format("parms[{0}].Value=info.{1};", k++, NameManage.GetPubName(_dbinfos[i])));
                 }
             }
             cw.WriteFullLine();
-            cw.WriteFullLine(string.Format("SQLHelper.ReturnNonQuery(SqlHelper.CONN_STRING_DTC_INV, CommandType.Text, SQL_DELETE,parms);"));
+            cw.WriteFullLine(string.Format("return SQLHelper.ReturnNonQuery(SQLHelper.CONN_STRING_DTC_INV, CommandType.Text, SQL_DELETE,parms);"));
             cw.WriteFinishFunction();
         }
 
@@ -552,10 +555,12 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine(string.Format("new SqlParameter({0},{1})",parm(this.mainDBinfo), 
                             NameManage.GetPara(this.maintype, "sqldbtype")));
             cw.WriteFinishFunction();
+            cw.WriteExpressionEnd();
             cw.WriteFullLine("parms[0].Value = id;");
-            cw.WriteFullLine(string.Format("{0} model = null;", nc.CMModel));
+            cw.WriteFullLine(string.Format("{0} info = null;", nc.CMModel));
             cw.WriteStartFunction(string.Format("using (SqlDataReader rdr = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.Text, SQL_GETINFOBYPK,parms))"));
             cw.WriteStartFunction(" if (rdr.Read())");
+            cw.WriteFullLine(string.Format("info = new {0}();", nc.CMModel));
             int index = 0;
             foreach (DBInfo dbinfo in this._dbinfos)
             {
@@ -581,10 +586,12 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine(string.Format("new SqlParameter({0},{1})", parm(this.mainDBinfo),
                             NameManage.GetPara(this.maintype, "sqldbtype")));
             cw.WriteFinishFunction();
+            cw.WriteExpressionEnd();
             cw.WriteFullLine("parms[0].Value = id;");
-            cw.WriteFullLine(string.Format("{0} model = null;", nc.CMModel));
+            cw.WriteFullLine(string.Format("{0} info = null;", nc.CMModel));
             cw.WriteStartFunction(string.Format("using (SqlDataReader rdr = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.Text, SQL_GETINFOBYPK,parms))"));
             cw.WriteStartFunction(" if (rdr.Read())");
+            cw.WriteFullLine(string.Format("info = new {0}();", nc.CMModel));
             int index = 0;
             foreach (DBInfo dbinfo in this._dbinfos)
             {

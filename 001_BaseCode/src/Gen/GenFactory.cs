@@ -66,7 +66,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteStartFunction_End();
             cw.AppendComment("获取数据访问层实现类的路径");
             cw.WriteFullLine("string path = System.Web.Configuration.WebConfigurationManager.AppSettings[\"WebDAL\"];");
-            cw.WriteFullLine(string.Format("string className = path + \".{0}\";",this._tablename));
+            cw.WriteFullLine(string.Format("string className = path + \".{0}\";",nc.CMSQLServerDAL));
             cw.AppendComment("创建数据访问层实现类的实例");
             cw.WriteFullLine(string.Format("return ({0})Assembly.Load(path).CreateInstance(className);",nc.CMIDAL));
 

@@ -32,6 +32,8 @@ namespace GenCode
             {
                 myCodeDBType = con.CodeDBTYPE;
                 this.strDBType = con.DBType;
+                LstDBTable.Items.Clear();
+                LstMakeTable.Items.Clear();
                 switch (myCodeDBType)
                 {
                     case CodeDBType.MsSql:

@@ -66,6 +66,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine("using System;");
             cw.WriteFullLine("using System.Data;");
             cw.WriteFullLine("using System.Collections.Generic;");
+            cw.WriteFullLine("using System.Reflection;");
             cw.WriteFullLine();
             cw.WriteFullLine("using "+ nc.SpcModel+";");
             cw.WriteFullLine("using "+ nc.SpcIDAL+";");
@@ -75,6 +76,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine(string.Format("private static readonly {0} dal = DALFactory.DataAccess.{1}();",
                 nc.CMIDAL, "Create" + nc.CMIDAL));
             cw.WriteStartFunction(string.Format("public static {0}.{1} Create{1}()", nc.SpcIDAL, nc.CMIDAL));
+            cw.WriteFullLine("string path = System.Web.Configuration.WebConfigurationManager.AppSettings[\"WebDAL\"];");
             cw.WriteFullLine(string.Format("string className = path + \".{0}\";", nc.CMAccessDAL));
             cw.WriteFullLine(string.Format("return ({0}.{1})Assembly.Load(path).CreateInstance(className);", nc.SpcIDAL,nc.CMIDAL));
             cw.WriteFinishFunction();

@@ -64,7 +64,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             foreach (DBInfo info in _dbinfos)
             {
                 if (info.PrimaryKey)
-                    sql = "DELETE FROM " + info.Tablename + " WHERE " + info.Column + " = @" + info.Column;
+                    sql = (sql == "" ? "DELETE FROM " + info.Tablename + " WHERE " : sql + " AND ") + info.Column + " = @" + info.Column;
             }
             return sql;
         }

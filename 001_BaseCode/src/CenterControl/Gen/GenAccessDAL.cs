@@ -59,6 +59,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             this._filename = filename;
             this._classname = classname;
             this._namespacename = namespacename;
+            this.nc = new NameContorl(namespacename, classname);
             cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             Init();
@@ -131,7 +132,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_UPDATE", "sp_Module_Update"));
             cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_DELETE", "sp_Module_DELETE"));
             cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_SELECT_ALL", "sp_Module_SELECT"));
-            cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_GETINFOBYPK", "SQL_GETINFOBYPK"));
+            cw.WriteFullLine(string.Format("private const string {0} = \"{1}\";", "SQL_GETINFOBYPK", SqlMaker.Sql_of_select_by_pk(_dbinfos)));
             foreach (DBInfo dbi in _dbinfos)
             {
                 cw.WriteFullLine(string.Format("private const string {0} = \"@{1}\";", parm(dbi),dbi.Column));
@@ -197,6 +198,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
                 }
             }
             cw.WriteFinishFunction();
+            cw.WriteExpressionEnd();
 
             int num = 0;
             for (int j = 0; j < this._dbinfos.Count; j++)
@@ -316,6 +318,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             this.cw.WriteStartFunction("OleDbParameter[] parms = new OleDbParameter[]");
             this.cw.WriteFullLine(string.Format("new OleDbParameter({0},{1} )", parm(mainDBinfo), NameManage.GetPara(mainDBinfo, "sqldbtype")));
             cw.WriteFinishFunction();
+            cw.WriteExpressionEnd();
 
             cw.WriteFullLine(string.Format("parms[0].Value=info.{0};", NameManage.GetPubName(maincolumn)));
             cw.WriteFullLine();
@@ -449,10 +452,12 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine(string.Format("new OleDbParameter({0},{1})",
                 parm(this.mainDBinfo), NameManage.GetPara(this.mainDBinfo, "sqldbtype")));
             cw.WriteFinishFunction();
+            cw.WriteExpressionEnd();
             cw.WriteFullLine(string.Format("parms[0].Value = id;"));
-            cw.WriteFullLine(string.Format("{0} model = null;", this.nc.CMModel));
+            cw.WriteFullLine(string.Format("{0} info = null;", this.nc.CMModel));
             cw.WriteStartFunction("using (OleDbDataReader rdr = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.Text, SQL_GETINFOBYPK,parms))");
             cw.WriteStartFunction(" if (rdr.Read())");
+            cw.WriteFullLine(string.Format("info = new {0}();", this.nc.CMModel));
             int num = 0;
             foreach (var dbinfo in _dbinfos)
             {
@@ -483,10 +488,12 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine(string.Format("new OleDbParameter({0},{1})",
                 parm(this.mainDBinfo), NameManage.GetPara(this.mainDBinfo, "sqldbtype")));
             cw.WriteFinishFunction();
+            cw.WriteExpressionEnd();
             cw.WriteFullLine(string.Format("parms[0].Value = id;"));
-            cw.WriteFullLine(string.Format("{0} model = null;", this.nc.CMModel));
+            cw.WriteFullLine(string.Format("{0} info = null;", this.nc.CMModel));
             cw.WriteStartFunction("using (OleDbDataReader rdr = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.Text, SQL_GETINFOBYPK,parms))");
             cw.WriteStartFunction(" if (rdr.Read())");
+            cw.WriteFullLine(string.Format("info = new {0}();", this.nc.CMModel));
             int num = 0;
             foreach (var dbinfo in _dbinfos)
             {

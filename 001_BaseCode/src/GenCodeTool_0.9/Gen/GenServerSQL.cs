@@ -16,7 +16,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         NameContorl nc;
         IList<DBInfo> DBInfos;
         ClassWriter cw;
-        string _filename = "GensqlserverBLL_MyFileName.lxf";
+        string _filename = "GenServerSQL_MyFileName.lxf";
         IList<DBInfo> _dbinfos;
         DataTable dtgender;
 
@@ -289,8 +289,10 @@ namespace CYSAREX.GenCode.CenterControl.Gen
                 case "real":
                     break;
                 case "decimal":
-                case "money":
                 case "numeric":
+                    back += "(" + db.Precision + "," + db.Decimal_digits + ")";
+                    break;
+                case "money":
                 case "smallmoney":
                     break;
                 case "float":

@@ -473,13 +473,14 @@ namespace CYSAREX.GenCode.DAL
                             parameters[3].Value = item.P_Length;
                             parameters[4].Value = item.P_Model;
 
-                            nResult = SQLHelper.ExecuteNonQuery(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, P_PARAINPUT_INSERT, parameters);
+                            nResult = SQLHelper.ExecuteNonQuery(tTran, CommandType.StoredProcedure, P_PARAINPUT_INSERT, parameters);
                         }
                         tTran.Commit();
                     }
                     catch 
                     {
                         tTran.Rollback();
+                        return -1;
                     }
                 }
             }
@@ -508,13 +509,14 @@ namespace CYSAREX.GenCode.DAL
                             parameters[1].Value = item.C_ID;
                             parameters[2].Value = item.Column;
 
-                            nResult = SQLHelper.ExecuteNonQuery(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, P_PARAOUTPUT_INSERT, parameters);
+                            nResult = SQLHelper.ExecuteNonQuery(tTran, CommandType.StoredProcedure, P_PARAOUTPUT_INSERT, parameters);
                         }
                         tTran.Commit();
                     }
                     catch 
                     {
                         tTran.Rollback();
+                        return -1;
                     }
                 }
             }
@@ -587,13 +589,14 @@ namespace CYSAREX.GenCode.DAL
                                 parameters[2].Value = item.P_name.Substring(1, item.P_name.Length - 1);
                             else
                                 parameters[2].Value = item.P_name;
-                            nResult = SQLHelper.ExecuteNonQuery(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, P_PPARAMTER_INSERT, parameters);
+                            nResult = SQLHelper.ExecuteNonQuery(tTran, CommandType.StoredProcedure, P_PPARAMTER_INSERT, parameters);
                         }
                         tTran.Commit();
                     }
                     catch 
                     {
                         tTran.Rollback();
+                        return -1;
                     }
                 }
             }

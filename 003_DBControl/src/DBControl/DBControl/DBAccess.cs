@@ -43,6 +43,9 @@ namespace CYSAREX.GenCode.DBControl
             if (dt2.Rows.Count == 0) PrimaryKey = "";
             else PrimaryKey = dt2.Rows[0]["COLUMN_NAME"].ToString();
             DataTable dt1 = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Columns, new object[] { null, null, mysetting.Strcurrenttable });
+            //自动编号列
+            DataTable dtSchema = new DataTable();
+            new OleDbDataAdapter("select * from [" + mysetting.Strcurrenttable + "]", conn).FillSchema(dtSchema, SchemaType.Source);
             //获取对象列表
             DataRow[] drary = dt1.Select("", "ordinal_position asc");
             for (int i = 0; i < drary.Length; i++)
@@ -58,7 +61,7 @@ namespace CYSAREX.GenCode.DBControl
                 info.Description = "";
                 if (ColumnN == PrimaryKey)
                 {
-                    info.Identity = true;
+                    info.Identity = dtSchema.Columns[ColumnN].AutoIncrement;
                     info.PrimaryKey = true;
                 }
                 else
@@ -81,14 +84,38 @@ namespace CYSAREX.GenCode.DBControl
             string ret = string.Empty;
             switch (ndatatype)
             {
+                case 2:
+                    ret = "smallint";
+                    break;
                 case 3:
                     ret = "int";
+                    break;
+                case 4:
+                    ret = "real";
+                    break;
+                case 5:
+                    ret = "float";
+                    break;
+                case 6:
+                    ret = "money";
                     break;
                 case 7:
                     ret = "datetime";//日期
                     break;
                 case 11:
                     ret = "bit";
+                    break;
+                case 17:
+                    ret = "tinyint";
+                    break;
+                case 72:
+                    ret = "uniqueidentifier";
+                    break;
+                case 131:
+                    ret = "decimal";
+                    break;
+                case 203:
+                    ret = "ntext";//备注
                     break;
                 case 130:
                     ret = "varchar";//字符型
@@ -97,6 +124,7 @@ namespace CYSAREX.GenCode.DBControl
                     ret = "image";//OLE
                     break;
                 case 129:
+                    ret = "char";
                     break;
             }
 

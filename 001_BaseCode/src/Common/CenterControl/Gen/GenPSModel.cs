@@ -40,15 +40,20 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 		public GenPSModel(NameContorl nc,System.Collections.Generic.IList<CYSAREX.GenCode.Model.DBInfo> dbinfos,System.Collections.Generic.IList<CYSAREX.GenCode.Model.ModelInfo> smodelname)
 		{
 			this.nc=nc;
+			cw.Close();
 			cw=new ClassWriter(this._filename);
 			_dbinfos=dbinfos;
 			this.SModelName=smodelname;
+			myModelInfo=new gen.ModelInfo(0,nc.CMModel,null);
+			myModelInfo.self=dbinfos;
+			myModelInfo.submodel=smodelname;
 			this.Init();
 		}
 
 		public GenPSModel(CYSAREX.GenCode.Model.ModelInfo info)
 		{
 			myModelInfo=info;
+			_filename="XmygensuperdalX.txt";
 		}
 		#endregion
 		/// <summary>
@@ -227,7 +232,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     	//读取一个文件
     	public string Readthefile(string filename)
     	{
-    		ClassReader cr=new ClassReader("XmygensuperdalX.txt");
+    		ClassReader cr=new ClassReader(_filename);
     		return cr.ReadAll();
    		}
    		

@@ -53,12 +53,12 @@ namespace CYSAREX.GenCode.CenterControl.Tools
 		public override string ToString()
 		{
 			if(sb.Length>0)
-				sb.Remove(0,mysep[0].Length);
+				return sb.ToString(mysep[0].Length,sb.Length-mysep[0].Length);
 			return sb.ToString();
 		}
 		public string[] ToStringArray()
 		{
-			return sb.ToString().Split(mysep,StringSplitOptions.None);
+			return ToString().Split(mysep,StringSplitOptions.None);
 		}
 	}
 }

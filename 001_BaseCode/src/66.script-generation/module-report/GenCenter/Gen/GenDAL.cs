@@ -47,6 +47,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine("using System.Data;");
             cw.WriteFullLine("using System.Data.SqlClient;");
             cw.WriteFullLine("using System.Collections;");
+            cw.WriteFullLine("using System.Collections.Generic;");
             cw.WriteFullLine("using " + nc.SpcSqlhelper + ";");
             cw.WriteFullLine("using " + nc.SpcModel + ";");
 
@@ -209,7 +210,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
                         case ProcType.ExecuteNonquery:
                         case ProcType.Other:
                         case ProcType.SqlDataAdapterFill:
-                            cw.WriteFullLine(string.Format("SqlHelper.{0}(SqlHelper.CONN_STRING_DTC_INV, CommandType.{2},{1},parms);", finfo.F_SqlHelper, finfo.F_define.ToUpper(),finfo.F_type==(int)SQLDefine.SQLType.Text?"Text":"StoredProcedure"));
+                            cw.WriteFullLine(string.Format("SqlHelper.{0}(SqlHelper.CONN_STRING_DTC_INV, CommandType.{2},{1},parms);", finfo.F_SqlHelper, finfo.F_type==(int)SQLDefine.SQLType.Text?"\"" + finfo.F_define + "\"":finfo.F_define.ToUpper(),finfo.F_type==(int)SQLDefine.SQLType.Text?"Text":"StoredProcedure"));
                             break;
                     }
                     break;
@@ -217,7 +218,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
                     switch (proctype)
                     {
                         case ProcType.ExecuteScalar:
-                            cw.WriteFullLine(string.Format("return ({0})SqlHelper.{1}(SqlHelper.CONN_STRING_DTC_INV, CommandType.{3},{2},parms);",finfo.F_returntype, finfo.F_SqlHelper, finfo.F_define.ToUpper(),finfo.F_type==(int)SQLDefine.SQLType.Text?"Text":"StoredProcedure"));
+                            cw.WriteFullLine(string.Format("return ({0})SqlHelper.{1}(SqlHelper.CONN_STRING_DTC_INV, CommandType.{3},{2},parms);",finfo.F_returntype, finfo.F_SqlHelper, finfo.F_type==(int)SQLDefine.SQLType.Text?"\"" + finfo.F_define + "\"":finfo.F_define.ToUpper(),finfo.F_type==(int)SQLDefine.SQLType.Text?"Text":"StoredProcedure"));
                             break;
                     }
                     break;
@@ -248,7 +249,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         private void genReturnIListModel(FunctionInfo finfo)
         {
             cw.WriteFullLine(string.Format("IList<{0}> lists = new List<{0}>();", finfo.F_returntype));          
-            cw.WriteFullLine(string.Format("{0} _info = new {0}();", finfo.F_returntype));
 
             if (finfo.F_type == (int)SQLDefine.SQLType.StoredProcedure)
             {
@@ -261,6 +261,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
 
             cw.WriteStartFunction("while(rdr.Read())");
+            cw.WriteFullLine(string.Format("{0} _info = new {0}();", finfo.F_returntype));
             int inum = 0;
             foreach (DBInfo dbinfo in finfo.ParaOutput)
             {
