@@ -164,6 +164,7 @@ namespace GenCode.Tests
             Assert.Contains("private decimal balance;", access);
             string dal = StoredCustomer.Code(new GenAccessDAL(table.Columns, table.Names(false)));
             Assert.Contains("model.Joined=rdr.GetDateTime(3);", dal);
+            Assert.Contains("private const string SQL_GETINFOBYPK = \"SELECT  CustomerID,Name,Age,Joined,Balance,Active from Customer where CustomerID=@CustomerID\";", dal);
         }
     }
 }
