@@ -67,11 +67,11 @@ namespace GenCode.Tests
             GlobeDB.Host = Server.Host;
             GlobeDB.User = Server.User;
             GlobeDB.Pwd = "";
-            Assert.False(GlobeDB.CreateUnSafeConnectiong());
+            Assert.False(GlobeDB.CreateUnSafeConnection());
             GlobeDB.Pwd = "wrong";
-            Assert.False(GlobeDB.CreateUnSafeConnectiong());
+            Assert.False(GlobeDB.CreateUnSafeConnection());
             GlobeDB.Pwd = Server.Password;
-            Assert.True(GlobeDB.CreateUnSafeConnectiong());
+            Assert.True(GlobeDB.CreateUnSafeConnection());
         }
 
         [Fact]
@@ -80,7 +80,7 @@ namespace GenCode.Tests
             GlobeDB.Host = Server.Host;
             GlobeDB.User = Server.User;
             GlobeDB.Pwd = Server.Password;
-            Assert.True(GlobeDB.CreateUnSafeConnectiong());
+            Assert.True(GlobeDB.CreateUnSafeConnection());
             Assert.Contains("Shop", GlobeDB.GetAllDBS().Rows.Cast<DataRow>().Select(r => (string)r[0]));
             Assert.Equal(2, GlobeDB.GetAllTables("Shop").Rows.Count);
             Assert.Equal(6, GlobeDB.GetAllDBInfos("Shop", "Customer").Count);

@@ -128,7 +128,7 @@ namespace CYSAREX.GenCode.DAL
             int nTableID = -1;
 
             //存储过程语句数组
-            SqlParameter[] sqlParamsProject = PorjectInsertParms(projectInfo);
+            SqlParameter[] sqlParamsProject = ProjectInsertParms(projectInfo);
             using (SqlConnection conn = new SqlConnection(SQLHelper.CONN_STRING_DTC_INV))
             {
                 conn.Open();
@@ -190,7 +190,7 @@ namespace CYSAREX.GenCode.DAL
         /// </summary>
         /// <param name="projectInfo"></param>
         /// <returns></returns>
-        private SqlParameter[] PorjectInsertParms(ProjectInfo projectInfo)
+        private SqlParameter[] ProjectInsertParms(ProjectInfo projectInfo)
         {
             SqlParameter[] sqlParams = 
             {

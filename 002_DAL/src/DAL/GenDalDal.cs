@@ -12,27 +12,27 @@ namespace CYSAREX.GenCode.DAL
         public DataView GetAllDalByProject(ProjectInfo info)
         {
             IList<ModelInfo> lTempDalInfo = new List<ModelInfo>();
-            SqlParameter[] param1 =
+            SqlParameter[] param =
  {
      new SqlParameter("@p_id", SqlDbType.Int, 4)
  };
-            param1[0].Value = info.PID;
+            param[0].Value = info.PID;
             return SQLHelper.ExecuteDataTable(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure,"P_DAL_GetByProID",
-                param1).DefaultView;
+                param).DefaultView;
             
         }
 
         public IList<DalInfo> GetAllDalByPID(int nProjectID)
         {
             IList<DalInfo> lTempDalInfo = new List<DalInfo>();
-            SqlParameter[] param1 =
+            SqlParameter[] param =
  {
      new SqlParameter("@p_id", SqlDbType.Int, 4)
  };
             
-            param1[0].Value = nProjectID;
+            param[0].Value = nProjectID;
             using ( SqlDataReader sqlDataReader = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure,"P_DAL_GetByProID",
-                param1))
+                param))
             {
                 while ( sqlDataReader.Read() )
                 {
@@ -49,14 +49,14 @@ namespace CYSAREX.GenCode.DAL
         public static IList<FunctionInfo> GetAllFunctionByDal(DalInfo info)
         {
             IList<FunctionInfo> lTempFunctionInfo = new List<FunctionInfo>();
-            SqlParameter[] param1 =
+            SqlParameter[] param =
  {
      new SqlParameter("@d_id", SqlDbType.Int, 4)
  };
-            param1[0].Value = info.D_id;
+            param[0].Value = info.D_id;
             using ( SqlDataReader sqlDataReader =
                 SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, "P_DAL_GetFunctionByDalID",
-                    param1) )
+                    param) )
             {
                 while ( sqlDataReader.Read() )
                 {
@@ -98,15 +98,15 @@ namespace CYSAREX.GenCode.DAL
      new SqlParameter("@d_id", SqlDbType.Int, 4)
  };
             param[0].Value = d_id;
-            using (SqlDataReader sqlDataReader3 = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, "P_DAL_GetDalByPK",
+            using (SqlDataReader sqlDataReader = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, "P_DAL_GetDalByPK",
                 param))
             {
-                if (sqlDataReader3.Read())
+                if (sqlDataReader.Read())
                 {
                     dalInfo = new DalInfo();
-                    dalInfo.D_id = sqlDataReader3.GetInt32(0);
-                    dalInfo.D_name = sqlDataReader3.GetString(1);
-                    dalInfo.P_id = sqlDataReader3.GetInt32(2);
+                    dalInfo.D_id = sqlDataReader.GetInt32(0);
+                    dalInfo.D_name = sqlDataReader.GetString(1);
+                    dalInfo.P_id = sqlDataReader.GetInt32(2);
                     dalInfo.Functions = GetAllFunctionByDal(dalInfo);
                 }
             }

@@ -25,7 +25,7 @@ namespace CYSAREX.GenCode.DAL
         private const string P_SQLHELP_SELECT = "P_Function_SQLHelpSelect";
         private const string P_PPARAMTER_INSERT= "P_Function_pParamterInsert";
         private const string P_PARAOUTPUT_INSERT = "P_Function_ParaoutputInsert";
-        private const string P_FUNCTION_DELETEPAEA = "P_Function_ParaDelect";
+        private const string P_FUNCTION_DELETEPARA = "P_Function_ParaDelect";
         private const string P_FUNCTION_UPDATE = "P_Function_pFunctionUpdate";
         private const string P_FUNCTION_GETOUTPARABYPK = "P_Function_GetOutparaByPK";
         private const string P_FUNCTION_GETINPARABYPK = "P_Function_GetinparaByPK";
@@ -623,7 +623,7 @@ namespace CYSAREX.GenCode.DAL
                 {
                     try
                     {
-                        nResult = SQLHelper.ExecuteNonQuery(tTran, CommandType.StoredProcedure, P_FUNCTION_DELETEPAEA, parameters);
+                        nResult = SQLHelper.ExecuteNonQuery(tTran, CommandType.StoredProcedure, P_FUNCTION_DELETEPARA, parameters);
                         tTran.Commit();
                     }
                     catch 

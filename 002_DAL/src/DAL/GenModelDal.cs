@@ -16,13 +16,13 @@ namespace CYSAREX.GenCode.DAL
         public IList<ModelInfo> GetModelByProject(ProjectInfo info)
         {
             IList<ModelInfo> lTempModelInfo = new List<ModelInfo>();
-            SqlParameter[] param1 =
+            SqlParameter[] param =
  {
      new SqlParameter("@p_id", SqlDbType.Int, 4)
  };
-  param1[0].Value = info.PID;
+  param[0].Value = info.PID;
             using ( SqlDataReader sqlDataReader = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure,P_MODEL_GETBYPROID,
-                param1))
+                param))
             {
                 while ( sqlDataReader.Read() )
                 {
@@ -36,13 +36,13 @@ namespace CYSAREX.GenCode.DAL
         public static  ModelInfo GetFullModelbyID(int modelid)
         {
             ModelInfo mi = new ModelInfo();
-            SqlParameter[] param1 =
+            SqlParameter[] param =
  {
      new SqlParameter("@v_m_id", SqlDbType.Int, 4)
  };
-            param1[0].Value = modelid;
+            param[0].Value = modelid;
             using ( SqlDataReader sqlDataReader = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure,P_MODEL_MODELSELECTBYID,
-                param1))
+                param))
             {
                   if ( sqlDataReader.Read() )
                 {

@@ -38,16 +38,16 @@ namespace CYSAREX.GenCode.DBControl
             OleDbCommand cmd = new OleDbCommand();
             OleDbConnection conn = new OleDbConnection(GetConnectionString(mysetting));
             conn.Open();
-            DataTable dt2 = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Primary_Keys, new object[] { null, null, mysetting.Strcurrenttable });
+            DataTable dtPrimaryKeys = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Primary_Keys, new object[] { null, null, mysetting.Strcurrenttable });
             string PrimaryKey = string.Empty;
-            if (dt2.Rows.Count == 0) PrimaryKey = "";
-            else PrimaryKey = dt2.Rows[0]["COLUMN_NAME"].ToString();
-            DataTable dt1 = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Columns, new object[] { null, null, mysetting.Strcurrenttable });
+            if (dtPrimaryKeys.Rows.Count == 0) PrimaryKey = "";
+            else PrimaryKey = dtPrimaryKeys.Rows[0]["COLUMN_NAME"].ToString();
+            DataTable dtColumns = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Columns, new object[] { null, null, mysetting.Strcurrenttable });
             //自动编号列
             DataTable dtSchema = new DataTable();
             new OleDbDataAdapter("select * from [" + mysetting.Strcurrenttable + "]", conn).FillSchema(dtSchema, SchemaType.Source);
             //获取对象列表
-            DataRow[] drary = dt1.Select("", "ordinal_position asc");
+            DataRow[] drary = dtColumns.Select("", "ordinal_position asc");
             for (int i = 0; i < drary.Length; i++)
             {
                 DataRow dc = drary[i];

@@ -52,7 +52,7 @@ namespace CYSAREX.GenCode.DBControl
         protected static string strSQL;
 
         
-        public static bool CreateSafeConnectiong()
+        public static bool CreateSafeConnection()
         {
             StringBuilder sb = new StringBuilder(100);
             sb.Append("Persist Security Info=false;Server=(local)");
@@ -77,7 +77,7 @@ namespace CYSAREX.GenCode.DBControl
             return true;
         }
 
-        public static bool CreateUnSafeConnectiong()
+        public static bool CreateUnSafeConnection()
         {
             if (user == string.Empty || pwd == string.Empty || host == string.Empty)
                 return false;
@@ -120,7 +120,7 @@ namespace CYSAREX.GenCode.DBControl
             return tb;
         }
 
-        public static string GetConnectiongString()
+        public static string GetConnectionString()
         {
             StringBuilder sb = new StringBuilder(100);
             sb.Append("Persist Security Info=False;User ID=");
@@ -136,7 +136,7 @@ namespace CYSAREX.GenCode.DBControl
             sb.Append(host);
             return sb.ToString();
         }
-        private static string GetConnectiongString(DBsetting mysetting)
+        private static string GetConnectionString(DBsetting mysetting)
         {
             StringBuilder sb = new StringBuilder(100);
             sb.Append("Persist Security Info=False;User ID=");
@@ -486,7 +486,7 @@ namespace CYSAREX.GenCode.DBControl
         }
         public static DataTable GetAllDBS(DBsetting mysetting)
         {
-            SqlConnection conn = new SqlConnection(GetConnectiongString(mysetting));
+            SqlConnection conn = new SqlConnection(GetConnectionString(mysetting));
             string sql = "select name, name from master.dbo.sysdatabases ";
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
             conn.Open();
@@ -498,7 +498,7 @@ namespace CYSAREX.GenCode.DBControl
 
         public static DataTable GetAllTables(DBsetting mysetting)
         {
-            SqlConnection conn = new SqlConnection(GetConnectiongString(mysetting));
+            SqlConnection conn = new SqlConnection(GetConnectionString(mysetting));
             string sql = "select id, name from " + QuoteName(mysetting.Strcurrentdb) + ".dbo.sysobjects where type in ('U','V') and category<>2 Order By Name";
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
             conn.Open();
@@ -515,7 +515,7 @@ namespace CYSAREX.GenCode.DBControl
             IList<DBInfo> infos = new List<DBInfo>();
 
             SqlCommand cmd = new SqlCommand();
-            SqlConnection conn = new SqlConnection(GetConnectiongString(mysetting));
+            SqlConnection conn = new SqlConnection(GetConnectionString(mysetting));
 
             StringBuilder strConnection = new StringBuilder(2600);
             strConnection.Append(" use  $DB$ ");

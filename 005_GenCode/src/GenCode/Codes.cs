@@ -37,7 +37,7 @@ namespace GenCode
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.TextBox txtClassName;
-        private System.Windows.Forms.TextBox txtNameSapce;
+        private System.Windows.Forms.TextBox txtNameSpace;
         private System.Windows.Forms.DataGridView dgvColumnS;
         private System.Windows.Forms.DataGridViewCheckBoxColumn beshow;
         private System.Windows.Forms.DataGridViewTextBoxColumn showname;
@@ -124,7 +124,7 @@ namespace GenCode
             this.label8 = new System.Windows.Forms.Label();
             this.label7 = new System.Windows.Forms.Label();
             this.txtClassName = new System.Windows.Forms.TextBox();
-            this.txtNameSapce = new System.Windows.Forms.TextBox();
+            this.txtNameSpace = new System.Windows.Forms.TextBox();
             this.dgvColumnS = new System.Windows.Forms.DataGridView();
             this.beshow = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.showname = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -347,7 +347,7 @@ namespace GenCode
             this.tabPage2.Controls.Add(this.label8);
             this.tabPage2.Controls.Add(this.label7);
             this.tabPage2.Controls.Add(this.txtClassName);
-            this.tabPage2.Controls.Add(this.txtNameSapce);
+            this.tabPage2.Controls.Add(this.txtNameSpace);
             this.tabPage2.Controls.Add(this.dgvColumnS);
             this.tabPage2.Location = new System.Drawing.Point(4, 21);
             this.tabPage2.Name = "tabPage2";
@@ -402,12 +402,12 @@ namespace GenCode
             this.txtClassName.Size = new System.Drawing.Size(100, 21);
             this.txtClassName.TabIndex = 3;
             // 
-            // txtNameSapce
+            // txtNameSpace
             // 
-            this.txtNameSapce.Location = new System.Drawing.Point(227, 262);
-            this.txtNameSapce.Name = "txtNameSapce";
-            this.txtNameSapce.Size = new System.Drawing.Size(100, 21);
-            this.txtNameSapce.TabIndex = 2;
+            this.txtNameSpace.Location = new System.Drawing.Point(227, 262);
+            this.txtNameSpace.Name = "txtNameSpace";
+            this.txtNameSpace.Size = new System.Drawing.Size(100, 21);
+            this.txtNameSpace.TabIndex = 2;
             // 
             // dgvColumnS
             // 
@@ -845,7 +845,7 @@ namespace GenCode
             CYSAREX.GenCode.DBControl.GlobeDB.Pwd = txtPassWord.Text;
             CYSAREX.GenCode.DBControl.GlobeDB.Host = txtServer.Text;
 
-            if (CYSAREX.GenCode.DBControl.GlobeDB.CreateUnSafeConnectiong())
+            if (CYSAREX.GenCode.DBControl.GlobeDB.CreateUnSafeConnection())
             {
                 DBsetting db = new DBsetting(CYSAREX.GenCode.DBControl.GlobeDB.Host, CYSAREX.GenCode.DBControl.GlobeDB.User, CYSAREX.GenCode.DBControl.GlobeDB.Pwd, "", "");
                 cboDataBase.DataSource = CYSAREX.GenCode.DBControl.GlobeDB.GetAllDBS(db);
@@ -904,7 +904,7 @@ namespace GenCode
         private void btnSetName_Click(object sender, System.EventArgs e)
         {
             ncInfo.Project_Model = txtClassName.Text;
-            ncInfo.Project_Namespace = txtNameSapce.Text;
+            ncInfo.Project_Namespace = txtNameSpace.Text;
             IList<DBInfo> datalist = (IList<DBInfo>)dgvColumnS.DataSource;
             dblist.Clear();
             for (int i = 0; i < dgvColumnS.Rows.Count; i++)

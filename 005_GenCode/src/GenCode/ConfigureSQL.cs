@@ -32,7 +32,7 @@ namespace GenCode {
             InitializeComponent();
         }
 
-        private void ShowSetpFace() {
+        private void ShowStepFace() {
             dalFunction1.Visible = false;
             commandType1.Visible = false;
             sqlType1.Visible = false;
@@ -93,7 +93,7 @@ namespace GenCode {
                 case flow.ParmSetting:
                     break;
             }
-            ShowSetpFace();
+            ShowStepFace();
         }
 
         private void GoPre() {
@@ -120,7 +120,7 @@ namespace GenCode {
                     }
                     break;
             }
-            ShowSetpFace();
+            ShowStepFace();
         }
 
 
@@ -201,7 +201,7 @@ namespace GenCode {
             // 
             // dalFunction1
             // 
-            this.dalFunction1.F_Dedine = "";
+            this.dalFunction1.F_Define = "";
             this.dalFunction1.F_Level = "";
             this.dalFunction1.F_name = "";
             this.dalFunction1.F_State = false;
@@ -381,7 +381,7 @@ namespace GenCode {
             sqlType1.myevent += sqlColumns1.GetSqlType;
             sqlColumns1.mysenddate += dalPara1.SetData;
             dalPara1.parent = this;
-            ShowSetpFace();
+            ShowStepFace();
             if (!IsNew) {
                 //非新增
                 sqlColumns1.TxtSQL.Text = GenFunctionDal.GetFunctionByPK(f_id).F_define;

@@ -56,7 +56,7 @@ namespace GenCode
             GlobeDB.User = txtUser.Text;
             GlobeDB.Pwd = txtPassWord.Text;
             GlobeDB.Host = txtServer.Text;
-            if (GlobeDB.CreateUnSafeConnectiong())
+            if (GlobeDB.CreateUnSafeConnection())
             {
                 cboDataBase.DataSource = GlobeDB.GetAllDBS(DataBase);
                 cboDataBase.DisplayMember = "name";

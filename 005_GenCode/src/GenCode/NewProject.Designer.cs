@@ -38,7 +38,7 @@ namespace GenCode
             this.LstDBTable = new System.Windows.Forms.ListBox();
             this.Lab_MakeTable = new System.Windows.Forms.Label();
             this.LstMakeTable = new System.Windows.Forms.ListBox();
-            this.TxtProjcetContent = new System.Windows.Forms.TextBox();
+            this.TxtProjectContent = new System.Windows.Forms.TextBox();
             this.TxtProjectName = new System.Windows.Forms.TextBox();
             this.Lab_Content = new System.Windows.Forms.Label();
             this.Lab_ProjectName = new System.Windows.Forms.Label();
@@ -70,7 +70,7 @@ namespace GenCode
             // GrbBasicinfo
             // 
             this.GrbBasicinfo.Controls.Add(this.groupBoxDataBase);
-            this.GrbBasicinfo.Controls.Add(this.TxtProjcetContent);
+            this.GrbBasicinfo.Controls.Add(this.TxtProjectContent);
             this.GrbBasicinfo.Controls.Add(this.TxtProjectName);
             this.GrbBasicinfo.Controls.Add(this.Lab_Content);
             this.GrbBasicinfo.Controls.Add(this.Lab_ProjectName);
@@ -159,12 +159,12 @@ namespace GenCode
             this.LstMakeTable.Size = new System.Drawing.Size(154, 172);
             this.LstMakeTable.TabIndex = 6;
             // 
-            // TxtProjcetContent
+            // TxtProjectContent
             // 
-            this.TxtProjcetContent.Location = new System.Drawing.Point(132, 59);
-            this.TxtProjcetContent.Name = "TxtProjcetContent";
-            this.TxtProjcetContent.Size = new System.Drawing.Size(352, 21);
-            this.TxtProjcetContent.TabIndex = 14;
+            this.TxtProjectContent.Location = new System.Drawing.Point(132, 59);
+            this.TxtProjectContent.Name = "TxtProjectContent";
+            this.TxtProjectContent.Size = new System.Drawing.Size(352, 21);
+            this.TxtProjectContent.TabIndex = 14;
             // 
             // TxtProjectName
             // 
@@ -265,7 +265,7 @@ namespace GenCode
         private System.Windows.Forms.Label Lab_DBTable;
         private System.Windows.Forms.Button BtnCreateProject;
         private System.Windows.Forms.Button BtnCancel;
-        private System.Windows.Forms.TextBox TxtProjcetContent;
+        private System.Windows.Forms.TextBox TxtProjectContent;
         private System.Windows.Forms.TextBox TxtProjectName;
         private System.Windows.Forms.Label Lab_Content;
         private System.Windows.Forms.Label Lab_ProjectName;

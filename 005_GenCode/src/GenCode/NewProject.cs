@@ -116,7 +116,7 @@ namespace GenCode
                     aTables[i] = LstMakeTable.Items[i].ToString();
                 }
                 myProject.PName = TxtProjectName.Text;
-                myProject.PContent = TxtProjcetContent.Text;
+                myProject.PContent = TxtProjectContent.Text;
                 myProject.PDataBaseConnection = this.TxtConninfo.Text;
                 myProject.P_DBType = this.myCodeDBType.ToString();
                 GenCodeDal myGenCodeDal = new GenCodeDal();

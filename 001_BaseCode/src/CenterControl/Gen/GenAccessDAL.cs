@@ -26,7 +26,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         private DBInfo mainDBinfo = null;
         const string SQLHELPER_CONNECTION = "SQLHelper.ConnectionStringLocalTransaction";
         const string SQL_INSERT = "SQL_INSERT";
-        private const string USEINGMYSAPCE = "using DBUtility;";
+        private const string USINGMYSPACE = "using DBUtility;";
         
         public GenAccessDAL(NameContorl nc, IList<DBInfo> dbinfos, string tofilename)
         {
@@ -93,7 +93,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine("using System.Collections;");
             cw.WriteFullLine("using " + this.nc.SpcModel + ";");
             cw.WriteFullLine("using System.Collections.Generic;");
-            cw.WriteFullLine(USEINGMYSAPCE);
+            cw.WriteFullLine(USINGMYSPACE);
             if (nc.Project_Namespace.Trim() != string.Empty)
                 cw.WriteStartFunction("namespace " + this.nc.SpcSQLServerDAL);
             cw.WriteStartFunction("public class " + this.nc.CMAccessDAL);                

@@ -18,7 +18,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         
         private const string SQLHELPER_CONNECTION = "SqlHelper.ConnectionStringLocalTransaction";
         private const string SQL_INSERT = "SQL_INSERT";
-        private const string USEINGMYSAPCE = "using DBUtility;";
+        private const string USINGMYSPACE = "using DBUtility;";
 
         string maintable = string.Empty;
         string maintype = string.Empty;
@@ -96,7 +96,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine("using System.Collections;");
             cw.WriteFullLine("using " + nc.SpcModel + ";");
             cw.WriteFullLine("using System.Collections.Generic;");
-            cw.WriteFullLine(GenDAL.USEINGMYSAPCE);
+            cw.WriteFullLine(GenDAL.USINGMYSPACE);
             //namespace
             if (nc.Project_Namespace.Trim() != String.Empty)
             {

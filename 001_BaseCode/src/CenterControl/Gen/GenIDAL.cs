@@ -14,7 +14,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     	private CYSAREX.GenCode.Model.DBInfo mainDBinfo=null;
     
      	#region   构造 
-		private string _filename="GenAccessIDAL_MyFileName.lxf";
+		private string _filename="GenIDAL_MyFileName.lxf";
 		//主键所在的表名'
     	string maintable=string.Empty;
     	//主键的类型

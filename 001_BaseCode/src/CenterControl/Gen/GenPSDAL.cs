@@ -16,7 +16,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     	{
     	private const string SQLHELPER_CONNECTION="SqlHelper.ConnectionStringLocalTransaction";
     	private const string SQL_INSERT="SQL_INSERT";
-    	private const string USEINGMYSAPCE="using DBUtility;";
+    	private const string USINGMYSPACE="using DBUtility;";
     	private CYSAREX.GenCode.Model.DalInfo Info;  
     	private NameContorl nc;
     	private ClassWriter  cw;
@@ -109,7 +109,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     	public string GetFunInput(CYSAREX.GenCode.Model.DalInfo info,int functionid)
     	{
     		Fill(info,functionid);
-    		string intput="";
+    		string input="";
     		CYSAREX.GenCode.Model.FunctionInfo fun= CYSAREX.GenCode.DAL.GenFunctionDal.GetFunctionByPK(functionid);
     		
     		System.Collections.Generic.IList<CYSAREX.GenCode.Model.ParamterInfo> myparaInfo=CYSAREX.GenCode.DAL.GenFunctionDal.GetParamByFuncID(functionid);
@@ -118,17 +118,17 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     			//泛型
     			for(int i=0;i<myparaInfo.Count;i++)
     			{
-    				intput=intput+myparaInfo[i].P_type+" "+myparaInfo[i].P_name+",";    				
+    				input=input+myparaInfo[i].P_type+" "+myparaInfo[i].P_name+",";    				
     			}
-    			if(intput.Length>0)
-    				intput=intput.Substring(0,intput.Length-1);
+    			if(input.Length>0)
+    				input=input.Substring(0,input.Length-1);
     		}
     		//如果为特殊模板*1*0
     		else if(fun.F_InParaType==3)
     		{
     		}
     	    			
-    		return intput;
+    		return input;
     	}
 
     	public void Fill(CYSAREX.GenCode.Model.DalInfo info,int functionid)
@@ -152,7 +152,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
    			cw.WriteFullLine("using System.Data;");
    			cw.WriteFullLine("using System.Data.SqlClient;");
    			cw.WriteFullLine("using System.Collections;");
-   			cw.WriteFullLine(USEINGMYSAPCE);
+   			cw.WriteFullLine(USINGMYSPACE);
    			//namespace开始
    			if(nc.Project_Namespace.Trim()!=string.Empty)
    			cw.WriteStartFunction("namespace "+nc.Project_Namespace);

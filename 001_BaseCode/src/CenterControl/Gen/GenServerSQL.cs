@@ -60,11 +60,11 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         /// </summary>
         public void Makethefile()
         {
-            Mack_Insert();
-            Mack_Update();
-            Mack_Select_ALL();
-            Mack_Select_By_PK();
-            Mack_Delete();
+            Make_Insert();
+            Make_Update();
+            Make_Select_ALL();
+            Make_Select_By_PK();
+            Make_Delete();
             cw.Flush();//保存文件
             cw.Close();//关闭文件保存
         }
@@ -73,7 +73,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             ClassReader cr = new ClassReader(_filename);
             return cr.ReadAll();
         }
-        void Mack_Delete()
+        void Make_Delete()
         {
             if (_dbinfos.Count == 0) return;
             cw.WriteFullLine();
@@ -104,7 +104,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine();
         }
 
-        void Mack_Select_By_PK()
+        void Make_Select_By_PK()
         {
             if (_dbinfos.Count == 0) return;
             cw.WriteFullLine();
@@ -143,7 +143,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine();
         }
 
-        void Mack_Select_ALL()
+        void Make_Select_ALL()
         {
             if (_dbinfos.Count == 0) return;
             cw.WriteFullLine();
@@ -172,7 +172,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFullLine();
         }
 
-        void Mack_Update()
+        void Make_Update()
         {
             if (_dbinfos.Count == 0) return;
             cw.WriteFullLine();
@@ -218,7 +218,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         }
 
-        void Mack_Insert()
+        void Make_Insert()
         {
             if (_dbinfos.Count == 0) return;
             cw.WriteFullLine();

@@ -308,7 +308,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void genSingleSystemTypeasavalue(FunctionInfo finfo)
         {
-            cw.WriteFullLine(string.Format("return ({0})SqlHelper.{1}(SqlHelper.CONN_STRING_DTC_INV, CommandType.{2},{3},parms);", NameManage.GetPara(finfo.F_returntype, "cstype"), finfo.F_SqlHelper, NameManage.GetCommndKind(finfo.F_type), finfo.F_type == (int)SQLDefine.SQLType.StoredProcedure ? finfo.F_define.ToUpper() : "\"" + finfo.F_define + "\""));
+            cw.WriteFullLine(string.Format("return ({0})SqlHelper.{1}(SqlHelper.CONN_STRING_DTC_INV, CommandType.{2},{3},parms);", NameManage.GetPara(finfo.F_returntype, "cstype"), finfo.F_SqlHelper, NameManage.GetCommandKind(finfo.F_type), finfo.F_type == (int)SQLDefine.SQLType.StoredProcedure ? finfo.F_define.ToUpper() : "\"" + finfo.F_define + "\""));
         }
 
     }

@@ -17,10 +17,10 @@ namespace CYSAREX.GenCode.CenterControl.IO
             sw = new StreamWriter(filename, false, cwencoding);
         }
 
-        public ClassWriter(string filename, bool IsAppding, Encoding code)
+        public ClassWriter(string filename, bool IsAppending, Encoding code)
         {
             cwencoding = code;
-            sw = new StreamWriter(filename, IsAppding, code);
+            sw = new StreamWriter(filename, IsAppending, code);
         }
 
         #region 缩进相关

@@ -24,7 +24,7 @@ namespace CYSAREX.GenCode.CenterControl.Rule
             sqlproc.Add(1, "Text");
             sqlproc.Add(2, "StoredProcedure");
         }
-        public static string GetCommndKind(int i)
+        public static string GetCommandKind(int i)
         {
             string k;
             if (sqlproc.TryGetValue(i, out k))

@@ -15,7 +15,7 @@ namespace GenCode.Contorl
         /// <summary>
         /// 函数说明
         /// </summary>
-        public string F_Dedine
+        public string F_Define
         {
             get { return txtDefine.Text; }
             set { txtDefine.Text = value; }
