@@ -147,7 +147,7 @@ namespace CYSAREX.GenCode.DAL
                         {
                             for (int i = 0; i < strTable.Length; i++)
                             {
-                                string strCurTableName = strTable[i].ToString();//设置当前表操作的名字
+                                string strCurTableName = strTable[i];//设置当前表操作的名字
                                 MySetting.Strcurrenttable = strCurTableName;
 
                                 SqlParameter[] sqlParamsTable = TableInsertParms(nProjectID, strCurTableName);
@@ -160,7 +160,7 @@ namespace CYSAREX.GenCode.DAL
                                     IList<DBInfo> dbInfos = DBControlFactory.CreateNewDBC(strDBType).GetAllDBInfos(MySetting);
                                     for (int j = 0; j < dbInfos.Count; j++)
                                     {
-                                        DBInfo dbInfo = (DBInfo)dbInfos[j];
+                                        DBInfo dbInfo = dbInfos[j];
 
                                         //插入pColumns表
                                         SqlParameter[] sqlParamsColumn = ColumnInsertParms(dbInfo, nTableID);
@@ -182,7 +182,7 @@ namespace CYSAREX.GenCode.DAL
                 }
             }
 
-            return iRecord == 1 ? true : false;
+            return iRecord == 1;
         }
 
         /// <summary>
@@ -373,7 +373,7 @@ namespace CYSAREX.GenCode.DAL
                 }
             }
 
-            return iRecord == 1 ? true : false;
+            return iRecord == 1;
         }
 
         /// <summary>
@@ -429,15 +429,15 @@ namespace CYSAREX.GenCode.DAL
                     dbinfo.C_ID = reader.GetInt32(0);
                     dbinfo.Colid = reader.GetInt32(1);
                     dbinfo.Column = reader.GetString(2);
-                    dbinfo.Identity = reader.GetInt32(3) == 1 ? true : false;
+                    dbinfo.Identity = reader.GetInt32(3) == 1;
 
-                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1 ? true : false;
+                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1;
                     dbinfo.Type = reader.GetString(5);
                     dbinfo.Lenth = reader.GetInt32(6);
                     dbinfo.Precision = reader.GetInt32(7);
                     dbinfo.Decimal_digits = reader.GetInt32(8);
 
-                    dbinfo.CanNull = reader.GetInt32(9) == 1 ? true : false;
+                    dbinfo.CanNull = reader.GetInt32(9) == 1;
                     dbinfo.DefaultValue = reader.GetString(10);
                     dbinfo.Description = reader.GetString(11);
                     dbinfo.T_ID = reader.GetInt32(12);
@@ -474,15 +474,15 @@ namespace CYSAREX.GenCode.DAL
                     dbinfo.C_ID = reader.GetInt32(0);
                     dbinfo.Colid = reader.GetInt32(1);
                     dbinfo.Column = reader.GetString(2);
-                    dbinfo.Identity = reader.GetInt32(3) == 1 ? true : false;
+                    dbinfo.Identity = reader.GetInt32(3) == 1;
 
-                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1 ? true : false;
+                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1;
                     dbinfo.Type = reader.GetString(5);
                     dbinfo.Lenth = reader.GetInt32(6);
                     dbinfo.Precision = reader.GetInt32(7);
                     dbinfo.Decimal_digits = reader.GetInt32(8);
 
-                    dbinfo.CanNull = reader.GetInt32(9) == 1 ? true : false;
+                    dbinfo.CanNull = reader.GetInt32(9) == 1;
                     dbinfo.DefaultValue = reader.GetString(10);
                     dbinfo.Description = reader.GetString(11);
                     dbinfo.T_ID = reader.GetInt32(12);
@@ -587,7 +587,7 @@ namespace CYSAREX.GenCode.DAL
             string strsql = "select specific_name,parameter_name,data_type,parameter_mode from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
 
             SqlDataAdapter myda = new SqlDataAdapter(strsql, myconn);
-            myda.SelectCommand.Parameters.AddWithValue("@routines", (object)routines ?? string.Empty);
+            myda.SelectCommand.Parameters.AddWithValue("@routines", routines ?? string.Empty);
 
             myconn.Open();
 
@@ -609,7 +609,7 @@ namespace CYSAREX.GenCode.DAL
             string strsql = "select specific_name,parameter_name,data_type,parameter_mode,character_maximum_length from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
 
             SqlCommand mycomm = new SqlCommand(strsql, myconn);
-            mycomm.Parameters.AddWithValue("@routines", (object)routines ?? string.Empty);
+            mycomm.Parameters.AddWithValue("@routines", routines ?? string.Empty);
 
             myconn.Open();
 
@@ -639,7 +639,7 @@ namespace CYSAREX.GenCode.DAL
             string strsql = "select specific_name,parameter_name,data_type,parameter_mode,character_maximum_length from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
 
             SqlCommand mycomm = new SqlCommand(strsql, myconn);
-            mycomm.Parameters.AddWithValue("@routines", (object)routines ?? string.Empty);
+            mycomm.Parameters.AddWithValue("@routines", routines ?? string.Empty);
 
             myconn.Open();
 
@@ -684,15 +684,15 @@ namespace CYSAREX.GenCode.DAL
                     dbinfo.C_ID = reader.GetInt32(0);
                     dbinfo.Colid = reader.GetInt32(1);
                     dbinfo.Column = reader.GetString(2);
-                    dbinfo.Identity = reader.GetInt32(3) == 1 ? true : false;
+                    dbinfo.Identity = reader.GetInt32(3) == 1;
 
-                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1 ? true : false;
+                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1;
                     dbinfo.Type = reader.GetString(5);
                     dbinfo.Lenth = reader.GetInt32(6);
                     dbinfo.Precision = reader.GetInt32(7);
                     dbinfo.Decimal_digits = reader.GetInt32(8);
 
-                    dbinfo.CanNull = reader.GetInt32(9) == 1 ? true : false;
+                    dbinfo.CanNull = reader.GetInt32(9) == 1;
                     dbinfo.DefaultValue = reader.GetString(10);
                     dbinfo.Description = reader.GetString(11);
                     dbinfo.T_ID = reader.GetInt32(12);
@@ -728,15 +728,15 @@ namespace CYSAREX.GenCode.DAL
                     dbinfo.C_ID = reader.GetInt32(0);
                     dbinfo.Colid = reader.GetInt32(1);
                     dbinfo.Column = reader.GetString(2);
-                    dbinfo.Identity = reader.GetInt32(3) == 1 ? true : false;
+                    dbinfo.Identity = reader.GetInt32(3) == 1;
 
-                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1 ? true : false;
+                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1;
                     dbinfo.Type = reader.GetString(5);
                     dbinfo.Lenth = reader.GetInt32(6);
                     dbinfo.Precision = reader.GetInt32(7);
                     dbinfo.Decimal_digits = reader.GetInt32(8);
 
-                    dbinfo.CanNull = reader.GetInt32(9) == 1 ? true : false;
+                    dbinfo.CanNull = reader.GetInt32(9) == 1;
                     dbinfo.DefaultValue = reader.GetString(10);
                     dbinfo.Description = reader.GetString(11);
                     dbinfo.T_ID = reader.GetInt32(12);
@@ -775,15 +775,15 @@ namespace CYSAREX.GenCode.DAL
                     dbinfo.C_ID = reader.GetInt32(0);
                     dbinfo.Colid = reader.GetInt32(1);
                     dbinfo.Column = reader.GetString(2);
-                    dbinfo.Identity = reader.GetInt32(3) == 1 ? true : false;
+                    dbinfo.Identity = reader.GetInt32(3) == 1;
 
-                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1 ? true : false;
+                    dbinfo.PrimaryKey = reader.GetInt32(4) == 1;
                     dbinfo.Type = reader.GetString(5);
                     dbinfo.Lenth = reader.GetInt32(6);
                     dbinfo.Precision = reader.GetInt32(7);
                     dbinfo.Decimal_digits = reader.GetInt32(8);
 
-                    dbinfo.CanNull = reader.GetInt32(9) == 1 ? true : false;
+                    dbinfo.CanNull = reader.GetInt32(9) == 1;
                     dbinfo.DefaultValue = reader.GetString(10);
                     dbinfo.Description = reader.GetString(11);
                     dbinfo.T_ID = reader.GetInt32(12);
@@ -839,7 +839,7 @@ namespace CYSAREX.GenCode.DAL
                 }
             }
 
-            return iRecord == 1 ? true : false;
+            return iRecord == 1;
         }
 
         /// <summary>
@@ -889,7 +889,7 @@ namespace CYSAREX.GenCode.DAL
                 }
             }
 
-            return iRecord == 1 ? true : false;
+            return iRecord == 1;
         }
 
         /// <summary>
@@ -942,7 +942,7 @@ namespace CYSAREX.GenCode.DAL
                 }
             }
 
-            return iRecord == 1 ? true : false;
+            return iRecord == 1;
         }
 
         /// <summary>
@@ -1093,7 +1093,7 @@ namespace CYSAREX.GenCode.DAL
                 }
             }
 
-            return iRecord >= 1 ? true : false;
+            return iRecord >= 1;
         }
 
         /// <summary>
@@ -1134,7 +1134,7 @@ namespace CYSAREX.GenCode.DAL
                 }
             }
 
-            return iRecord >= 1 ? true : false;
+            return iRecord >= 1;
         }
 
         /// <summary>
@@ -1175,7 +1175,7 @@ namespace CYSAREX.GenCode.DAL
                 }
             }
 
-            return iRecord >= 1 ? true : false;
+            return iRecord >= 1;
         }
 
         /// <summary>
@@ -1216,7 +1216,7 @@ namespace CYSAREX.GenCode.DAL
                 }
             }
 
-            return iRecord >= 1 ? true : false;
+            return iRecord >= 1;
         }
 
         #endregion

@@ -11,7 +11,6 @@ namespace CYSAREX.GenCode.DAL
     {
         public DataView GetAllDalByProject(ProjectInfo info)
         {
-            IList<ModelInfo> lTempDalInfo = new List<ModelInfo>();
             SqlParameter[] param =
  {
      new SqlParameter("@p_id", SqlDbType.Int, 4)
@@ -169,8 +168,7 @@ namespace CYSAREX.GenCode.DAL
             param[1].Value = d_name;
 
 
-            int num = SQLHelper.ExecuteNonQuery(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, "P_DAL_Update", param);
-            return num;
+            return SQLHelper.ExecuteNonQuery(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, "P_DAL_Update", param);
         }
 
 

@@ -35,7 +35,6 @@ namespace CYSAREX.GenCode.DBControl
         public IList<DBInfo> GetAllDBInfos(DBsetting mysetting)
         {
             IList<DBInfo> ret = new List<DBInfo>();
-            OleDbCommand cmd = new OleDbCommand();
             OleDbConnection conn = new OleDbConnection(GetConnectionString(mysetting));
             conn.Open();
             DataTable dtPrimaryKeys = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Primary_Keys, new object[] { null, null, mysetting.Strcurrenttable });

@@ -262,7 +262,7 @@ namespace CYSAREX.GenCode.DBControl
             if (tablename != string.Empty)
             {
                 strConnection.Append(" WHERE O.name=@tablename ");
-                cmd.Parameters.AddWithValue("@tablename", (object)tablename ?? string.Empty);
+                cmd.Parameters.AddWithValue("@tablename", tablename ?? string.Empty);
             }
 
             strConnection.Append(" ORDER BY O.name,C.column_id ");
@@ -590,7 +590,7 @@ namespace CYSAREX.GenCode.DBControl
             if (mysetting.Strcurrenttable != string.Empty)
             {
                 strConnection.Append(" WHERE O.name=@tablename ");
-                cmd.Parameters.AddWithValue("@tablename", (object)mysetting.Strcurrenttable ?? string.Empty);
+                cmd.Parameters.AddWithValue("@tablename", mysetting.Strcurrenttable ?? string.Empty);
             }
 
             strConnection.Append(" ORDER BY O.name,C.column_id ");

@@ -984,7 +984,6 @@ namespace GenCode
         private void btnModel_Click(object sender, System.EventArgs e)
         {
             string oldfile = "genmodel.txt";
-            IList<DBInfo> datalist = (IList<DBInfo>)dgvColumnS.DataSource;
             Output outmodel = new GenModel(dblist, ncInfo);
             outmodel.Makethefile();
             rtbCodes.Text = outmodel.Readthefile(oldfile);

@@ -149,7 +149,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void Make_Insert()
         {
-            StringBuilder sb = new StringBuilder();
             this.cw.WriteStartFunction(string.Format("public void Insert({0} info)//增加信息", this.nc.CMModel));
             this.cw.WriteStartFunction("OleDbParameter[] parms = new OleDbParameter[]");
             
@@ -167,9 +166,8 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteFinishFunction();
             cw.WriteExpressionEnd();
             int k = 0;
-            foreach (DBInfo dbi in _dbinfos)
+            foreach (DBInfo dbinfo in _dbinfos)
             {
-                DBInfo dbinfo = dbi;
                 if (!dbinfo.Identity)
                 {
                     cw.WriteFullLine(string.Format("parms[{0}].Value=info.{1};", k++, NameManage.GetPubName(dbinfo)));
@@ -182,7 +180,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
                 
         private void Make_Insert_Ex()
         {
-            StringBuilder sb = new StringBuilder();
             this.cw.WriteStartFunction(string.Format("public void Insert({0} info)//增加信息", this.nc.CMModel));
             this.cw.WriteStartFunction("OleDbParameter[] parms = new OleDbParameter[]");
 
@@ -232,7 +229,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void Make_Update()
         {
-            var sb = new StringBuilder();
             this.cw.WriteStartFunction(string.Format("public void Update({0} info)//修改信息",this.nc.CMModel));
             this.cw.WriteStartFunction("OleDbParameter[] parms = new OleDbParameter[]");
             foreach (var dbinfo in _dbinfos)
@@ -264,7 +260,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void Make_Update_Ex()
         {
-            var sb = new StringBuilder();
             this.cw.WriteStartFunction(string.Format("public void Update({0} info)//修改信息", this.nc.CMModel));
             this.cw.WriteStartFunction("OleDbParameter[] parms = new OleDbParameter[]");
             foreach (var dbinfo in _dbinfos)
@@ -313,7 +308,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void Make_Delete()
         {
-            StringBuilder sb = new StringBuilder();
             this.cw.WriteStartFunction(string.Format("public void Delete({0} info)//通过主键删除信息",this.nc.CMModel));
             this.cw.WriteStartFunction("OleDbParameter[] parms = new OleDbParameter[]");
             this.cw.WriteFullLine(string.Format("new OleDbParameter({0},{1} )", parm(mainDBinfo), NameManage.GetPara(mainDBinfo, "sqldbtype")));

@@ -160,7 +160,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void Make_Insert()
         {
-            StringBuilder sb = new StringBuilder();
             cw.WriteStartFunction(string.Format("public int Insert({0} info)//增加信息",nc.CMModel));
             cw.WriteStartFunction("SqlParameter[] parms = new SqlParameter[]");
             int i = 0;
@@ -199,7 +198,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void Make_Insert_Ex()
         {
-            StringBuilder sb = new StringBuilder();
             cw.WriteStartFunction(string.Format("public void Insert({0} info)//增加信息", nc.CMModel));
             cw.WriteStartFunction("SqlParameter[] parms = new SqlParameter[]");
             int i = 0;
@@ -250,7 +248,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void Make_Update()
         {
-            StringBuilder sb = new StringBuilder();
             cw.WriteStartFunction(string.Format("public void Update({0} info)//修改信息",nc.CMModel));
             cw.WriteStartFunction("SqlParameter[] parms = new SqlParameter[]");
             foreach (DBInfo dbinfo in _dbinfos)
@@ -272,7 +269,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void Make_Update_Ex()
         {
-            StringBuilder sb = new StringBuilder();
             cw.WriteStartFunction(string.Format("public void Update({0} info)//修改信息", nc.CMModel));
             cw.WriteStartFunction("SqlParameter[] parms = new SqlParameter[]");
             foreach (DBInfo dbinfo in _dbinfos)
@@ -307,7 +303,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         private void Make_Delete()
         {
-            StringBuilder sb = new StringBuilder();
             cw.WriteStartFunction(string.Format("public int Delete({0} info)//通过主键删除信息",nc.CMModel));
             cw.WriteStartFunction("SqlParameter[] parms = new SqlParameter[]");
             foreach (DBInfo dbinfo in _dbinfos)

@@ -202,7 +202,6 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     	}
     	private void Make_Insert()
     	{
-    		System.Text.StringBuilder _values=new System.Text.StringBuilder();
     		cw.WriteStartFunction(string.Format("public int Insert({0} infor)//增加信息",nc.CMModel));
     		//方法 begin
     		cw.WriteStartFunction("SqlParameter[] parms = new SqlParameter[]");
@@ -272,8 +271,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     	{
     		System.IO.FileStream fs=new System.IO.FileStream(filename,System.IO.FileMode.Open,System.IO.FileAccess.Read);
 			System.IO.StreamReader sr=new System.IO.StreamReader(fs);
-			string strLine=string.Empty;
-			strLine=sr.ReadToEnd();
+			string strLine=sr.ReadToEnd();
 			sr.Close();
 			fs.Close();
 			return strLine;

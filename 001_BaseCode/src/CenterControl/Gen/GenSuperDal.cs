@@ -61,9 +61,8 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             //防止同名函数产生
 
             Dictionary<string, string> dicJudgeProcName = new Dictionary<string, string>();
-            foreach (FunctionInfo item in Finfo)
+            foreach (FunctionInfo fi in Finfo)
             {
-                FunctionInfo fi = item;
                 if (fi.F_type == (int)SQLDefine.SQLType.StoredProcedure && !dicJudgeProcName.ContainsKey(fi.F_define))
                 {
                     dicJudgeProcName.Add(fi.F_define, fi.F_define);
@@ -74,9 +73,8 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.AppendComment("私有变量");
             
             Dictionary<string, string> dic = new Dictionary<string,string>();
-            foreach (FunctionInfo item in Finfo)
+            foreach (FunctionInfo fi in Finfo)
             {
-                FunctionInfo fi = item;
                 foreach(ParamterInfo pi in fi.ParaFunction)
                 {
                     //消除同名参数多次生成
@@ -93,9 +91,8 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.AppendComment("自定义方法");
           
 
-            foreach (FunctionInfo item in Finfo)
+            foreach (FunctionInfo fi in Finfo)
             {
-                FunctionInfo fi = item;
                 //输出函数说明
                 cw.WriteStartFunction(string.Format("{0} {1} {2}({3})", fi.F_Level, fi.F_returntype, fi.F_name,GetFunInput(fi)));
                 cw.WriteStartFunction("SqlParameter[] parms = new SqlParameter[]");
@@ -159,8 +156,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         {
             System.IO.FileStream fs = new System.IO.FileStream("XmygensuperdalX.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read);
             System.IO.StreamReader sr = new System.IO.StreamReader(fs);                     
-            string str = string.Empty;
-            str = sr.ReadToEnd();            
+            string str = sr.ReadToEnd();            
             sr.Close();
             fs.Close();
             return str;
@@ -175,18 +171,16 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             if (finfo.F_InParaType == (int)TypeTrans.Model)
             {
                 inum = 0;
-                foreach (ParamterInfo dbinfo in finfo.ParaInput)
+                foreach (ParamterInfo dbi in finfo.ParaInput)
                 {
-                    ParamterInfo dbi = dbinfo;
                     cw.WriteFullLine(string.Format("parms[{0}].Value={2}.{1};", inum++, NameManage.GetPubName(dbi.P_name), PARAMODELINFO));
                 }
             }
             else if (finfo.F_InParaType == (int)TypeTrans.MultiValue || finfo.F_InParaType == (int)TypeTrans.SingleValue)
             {
                 inum = 0;
-                foreach (ParamterInfo dbinfo in finfo.ParaFunction)
+                foreach (ParamterInfo dbi in finfo.ParaFunction)
                 {
-                    ParamterInfo dbi = dbinfo;
                     cw.WriteFullLine(string.Format("parms[{0}].Value={1};", inum++, dbi.P_name));
                 }
             }
@@ -263,9 +257,8 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             cw.WriteStartFunction("while(rdr.Read())");
             cw.WriteFullLine(string.Format("{0} _info = new {0}();", finfo.F_returntype));
             int inum = 0;
-            foreach (DBInfo dbinfo in finfo.ParaOutput)
+            foreach (DBInfo dbi in finfo.ParaOutput)
             {
-                DBInfo dbi = dbinfo;
                 cw.WriteFullLine(string.Format("_info.{0} = rdr.{2}({1});", NameManage.GetPubName(dbi), inum++, NameManage.GetPara(dbi, "csreader")));
             }
             cw.WriteFullLine("lists.Add(_info);");
@@ -295,9 +288,8 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             
             cw.WriteStartFunction("if(rdr.Read())");
             int inum = 0;
-            foreach (DBInfo dbinfo in finfo.ParaOutput)
+            foreach (DBInfo dbi in finfo.ParaOutput)
             {
-                DBInfo dbi = dbinfo;
                 cw.WriteFullLine(string.Format("_info.{0} = rdr.{2}({1});", NameManage.GetPubName(dbi), inum++, NameManage.GetPara(dbi, "csreader")));
             }                  
             cw.WriteFinishFunction();
