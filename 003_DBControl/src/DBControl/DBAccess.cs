@@ -83,46 +83,46 @@ namespace CYSAREX.GenCode.DBControl
             string ret = string.Empty;
             switch (ndatatype)
             {
-                case 2:
+                case (int)OleDbType.SmallInt:
                     ret = "smallint";
                     break;
-                case 3:
+                case (int)OleDbType.Integer:
                     ret = "int";
                     break;
-                case 4:
+                case (int)OleDbType.Single:
                     ret = "real";
                     break;
-                case 5:
+                case (int)OleDbType.Double:
                     ret = "float";
                     break;
-                case 6:
+                case (int)OleDbType.Currency:
                     ret = "money";
                     break;
-                case 7:
+                case (int)OleDbType.Date:
                     ret = "datetime";//日期
                     break;
-                case 11:
+                case (int)OleDbType.Boolean:
                     ret = "bit";
                     break;
-                case 17:
+                case (int)OleDbType.UnsignedTinyInt:
                     ret = "tinyint";
                     break;
-                case 72:
+                case (int)OleDbType.Guid:
                     ret = "uniqueidentifier";
                     break;
-                case 131:
+                case (int)OleDbType.Numeric:
                     ret = "decimal";
                     break;
-                case 203:
+                case (int)OleDbType.LongVarWChar:
                     ret = "ntext";//备注
                     break;
-                case 130:
+                case (int)OleDbType.WChar:
                     ret = "varchar";//字符型
                     break;
-                case 128:
+                case (int)OleDbType.Binary:
                     ret = "image";//OLE
                     break;
-                case 129:
+                case (int)OleDbType.Char:
                     ret = "char";
                     break;
             }

@@ -113,7 +113,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     		CYSAREX.GenCode.Model.FunctionInfo fun= CYSAREX.GenCode.DAL.GenFunctionDal.GetFunctionByPK(functionid);
     		
     		System.Collections.Generic.IList<CYSAREX.GenCode.Model.ParamterInfo> myparaInfo=CYSAREX.GenCode.DAL.GenFunctionDal.GetParamByFuncID(functionid);
-    		if(fun.F_InParaType==2)
+    		if(fun.F_InParaType==(int)CYSAREX.GenCode.Model.TypeTrans.MultiSystemType)
     		{
     			//泛型
     			for(int i=0;i<myparaInfo.Count;i++)
@@ -124,7 +124,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     				input=input.Substring(0,input.Length-1);
     		}
     		//如果为特殊模板*1*0
-    		else if(fun.F_InParaType==3)
+    		else if(fun.F_InParaType==(int)CYSAREX.GenCode.Model.TypeTrans.Model)
     		{
     		}
     	    			

@@ -21,8 +21,8 @@ namespace CYSAREX.GenCode.CenterControl.Rule
             {
                 myDic.Add(dtgender.Rows[i][0].ToString(), i);
             }
-            sqlproc.Add(1, "Text");
-            sqlproc.Add(2, "StoredProcedure");
+            sqlproc.Add((int)SQLDefine.SQLType.Text, "Text");
+            sqlproc.Add((int)SQLDefine.SQLType.StoredProcedure, "StoredProcedure");
         }
         public static string GetCommandKind(int i)
         {
