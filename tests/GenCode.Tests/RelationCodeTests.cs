@@ -61,7 +61,7 @@ namespace GenCode.Tests
             GenFunctionDal.InsertFunctionPara(f, new List<ParamterInfo> { new ParamterInfo("@age", "int", 4, "IN") });
 
             f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "GetAll", CommandKind.StoredProcedure, "P_Customer_SelectAll",
-                ProcType.ExecuteReader, TypeTrans.NoResult, TypeTrans.IListModel, "IList<CustomerInfo>"));
+                ProcType.ExecuteReader, TypeTrans.NoResult, TypeTrans.IListModel, "CustomerInfo"));
             GenFunctionDal.InsertParaOutput(f, shop.CustomerColumns.Take(2).ToList());
 
             f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "GetByName", CommandKind.SQLText, "select CustomerID, Name from Customer where Name=@Name",
@@ -87,6 +87,7 @@ namespace GenCode.Tests
             Assert.Contains("using System.Collections.Generic;", code);
 
             Assert.Contains("public IList<CustomerInfo> GetAll()", code);
+            Assert.Contains("IList<CustomerInfo> lists = new List<CustomerInfo>();", code);
             Assert.Contains("SqlHelper.ExecuteReader(SqlHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, P_CUSTOMER_SELECTALL, parms)", code);
             Assert.Contains("_info.Name = rdr.GetString(1);", code);
             Assert.True(code.IndexOf("_info = new") > code.IndexOf("while(rdr.Read())"));

@@ -94,7 +94,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             foreach (FunctionInfo fi in Finfo)
             {
                 //输出函数说明
-                cw.WriteStartFunction(string.Format("{0} {1} {2}({3})", fi.F_Level, fi.F_returntype, fi.F_name,GetFunInput(fi)));
+                cw.WriteStartFunction(string.Format("{0} {1} {2}({3})", fi.F_Level, fi.F_OutParaType == (int)TypeTrans.IListModel ? "IList<" + fi.F_returntype + ">" : fi.F_returntype, fi.F_name,GetFunInput(fi)));
                 cw.WriteStartFunction("SqlParameter[] parms = new SqlParameter[]");
 
                 ListSeparator ss = new ListSeparator(",\r\n" + cw.IndentChars);
