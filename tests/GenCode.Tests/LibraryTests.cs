@@ -32,6 +32,10 @@ namespace GenCode.Tests
             Assert.Equal("SELECT  Id,Name,Age from Customer", SqlMaker.Sql_of_select(cols));
             cols[1].PrimaryKey = true;
             Assert.Equal("DELETE FROM Customer WHERE Id = @Id AND Name = @Name", SqlMaker.Sql_of_delete(cols));
+            // 没有主键的表：按主键查询不留空的 where
+            cols[0].PrimaryKey = false;
+            cols[1].PrimaryKey = false;
+            Assert.Equal("SELECT  Id,Name,Age from Customer", SqlMaker.Sql_of_select_by_pk(cols));
         }
 
         [Fact]

@@ -52,8 +52,9 @@ namespace GenCode.Tests
             GenFunctionDal.InsertParainput(f, new List<ParamterInfo> { new ParamterInfo("@CustomerID", "int", 4, "IN") });
             GenFunctionDal.InsertFunctionPara(f, new List<ParamterInfo> { new ParamterInfo("@customerID", "int", 4, "IN") });
 
-            GenFunctionDal.InsertFunction(DalTests.Function(dal, "Reset", CommandKind.SQLText, "update Customer set Active=1",
+            f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "Reset", CommandKind.SQLText, "update Customer set Active=1",
                 ProcType.ExecuteNonquery, TypeTrans.NoResult, TypeTrans.NoResult, "void"));
+            GenFunctionDal.InsertFunctionPara(f, new List<ParamterInfo> { new ParamterInfo("@CustomerID", "int", 4, "IN") });
 
             f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "Count", CommandKind.SQLText, "select count(*) from Customer where Age>@Age",
                 ProcType.ExecuteScalar, TypeTrans.SingleValue, TypeTrans.SingleValue, "int"));
@@ -77,6 +78,8 @@ namespace GenCode.Tests
         {
             string code = StoredCustomer.Code(new GenSuperDal(GenDalDal.GetFullDalByPK(NewDal())));
             Assert.Contains("private const string P_CUSTOMER_DELETE=\"P_Customer_Delete\";", code);
+            // 只差大小写的参数名只写一个常量
+            Assert.Single(code.Split('\n'), l => l.Contains("private const string PARM_CUSTOMERID="));
             Assert.Contains("public void Delete(int customerID)", code);
             Assert.Contains("new SqlParameter(PARM_CUSTOMERID,SqlDbType.Int,4)", code);
             Assert.Contains("SqlHelper.ExecuteNonQuery(SqlHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure,P_CUSTOMER_DELETE,parms);", code);

@@ -106,6 +106,12 @@ namespace GenCode.Tests
             Assert.Contains("public class CustomerDAL", StoredCustomer.Code(named));
             GenAccessDAL access = new GenAccessDAL("GenAccessDal_named.lxf", "Shop", "Customer", table.Columns);
             Assert.Contains("namespace Shop.SQLServerDAL", StoredCustomer.Code(access));
+
+            // 命名空间只有空白：不写 namespace，也不多写结束括号
+            NameContorl blank = table.Names(false);
+            blank.Project_Namespace = " ";
+            string plain = StoredCustomer.Code(new GenDAL(table.Columns, blank));
+            Assert.Equal(plain.Count(c => c == '{'), plain.Count(c => c == '}'));
         }
 
         [Fact]
@@ -152,6 +158,14 @@ namespace GenCode.Tests
             Assert.Contains("@Joined datetime,", code);
             Assert.Contains("@Balance decimal(10,2),", code);
             Assert.Contains("public CustomerInfo GetInfoByPK(int id)", bll.Readthefile(""));
+
+            // 没有主键的表：过程有表名，按主键查询不留空的 WHERE，不写删除过程
+            sql = new GenServerSQL(new List<DBInfo> { new DBInfo("Note", 1, "Body", 0, 0, "varchar", 50, 0, 0, 1, "", "", "") }, table.Names(false));
+            sql.Makethefile();
+            code = sql.Readthefile("");
+            Assert.Contains("CREATE PROCEDURE P_Note_SELECT_BY_PK", code);
+            Assert.DoesNotContain("WHERE", code);
+            Assert.DoesNotContain("_DELETE", code);
         }
 
         [Fact]

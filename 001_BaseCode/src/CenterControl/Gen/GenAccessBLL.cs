@@ -16,11 +16,11 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         public GenAccessBLL(IList<DBInfo> dbinfos, NameContorl nc)
         {
-            cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             this.nc = nc;
             DBInfos = dbinfos;
             Init();
+            cw = new ClassWriter(_filename);
         }
         /// <summary>
         /// 信息表
@@ -107,7 +107,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         }
         public string Readthefile(string filename)
         {
-            ClassReader cr = new ClassReader(_filename);
+            ClassReader cr = new ClassReader(filename.Length == 0 ? _filename : filename);
           return  cr.ReadAll();  
         }
     }

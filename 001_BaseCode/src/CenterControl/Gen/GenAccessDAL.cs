@@ -32,9 +32,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         {
             this._filename = tofilename;
             this.nc = nc;
-            cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             Init();
+            cw = new ClassWriter(_filename);
         }
 
         /// <summary>
@@ -45,9 +45,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         {
             this._filename = "GenAccessDal.lxf";
             this.nc = nc;
-            cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             Init();
+            cw = new ClassWriter(_filename);
         }
 
         /// <summary>
@@ -60,9 +60,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             this._classname = classname;
             this._namespacename = namespacename;
             this.nc = new NameContorl(namespacename, classname);
-            cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             Init();
+            cw = new ClassWriter(_filename);
         }
 
         private void Init()
@@ -117,7 +117,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             
             }
             cw.WriteFinishFunction();
-            if (this.nc.Project_Namespace != string.Empty)
+            if (this.nc.Project_Namespace.Trim() != string.Empty)
                 cw.WriteFinishFunction();
             cw.Flush();
             cw.Close();
@@ -525,7 +525,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
  
         public string Readthefile(string filename)
         {
-            ClassReader cr = new ClassReader(_filename);
+            ClassReader cr = new ClassReader(filename.Length == 0 ? _filename : filename);
             return cr.ReadAll();
         }
 

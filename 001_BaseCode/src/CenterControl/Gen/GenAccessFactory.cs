@@ -28,11 +28,11 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         public GenAccessFactory(IList<DBInfo> dbinfos, NameContorl nc)
         {
-            cw = new ClassWriter(_filename);
             this._dbinfos = dbinfos;
             this.nc = nc;
             this.DBInfos = dbinfos;
             this.Init();
+            cw = new ClassWriter(_filename);
 
         }
 
@@ -88,7 +88,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         public String Readthefile(String filename)
         {
-            ClassReader cr = new ClassReader(this._filename);
+            ClassReader cr = new ClassReader(filename.Length == 0 ? this._filename : filename);
             return cr.ReadAll();
         }
     }

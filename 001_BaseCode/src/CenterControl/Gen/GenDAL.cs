@@ -34,18 +34,18 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         public GenDAL(IList<DBInfo> dbinfos, NameContorl nc)
         {
             this.nc = nc;
-            cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             this.Init();
+            cw = new ClassWriter(_filename);
         }
 
         public GenDAL(NameContorl nc,IList<DBInfo> dbinfos, string tofilename)
         {
             _filename = tofilename;
             this.nc = nc;
-            cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             this.Init();
+            cw = new ClassWriter(_filename);
         }
 
 
@@ -55,9 +55,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             _classname = classname;
             _namespacename = namespacename;
             this.nc = new NameContorl(namespacename, classname);
-            cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             this.Init();
+            cw = new ClassWriter(_filename);
         }
 
         private void Init()
@@ -126,7 +126,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             
             
             cw.WriteFinishFunction();
-            if (nc.Project_Namespace != String.Empty)
+            if (nc.Project_Namespace.Trim() != String.Empty)
             {
                 cw.WriteFinishFunction();
             }

@@ -24,9 +24,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         public GenFactory(IList<DBInfo> dbinfos, NameContorl nc)
         {
             this.nc = nc;
-            cw = new ClassWriter(_filename);
             _dbinfos = dbinfos;
             this.Init();
+            cw = new ClassWriter(_filename);
         }
 
         
@@ -81,7 +81,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         {
             
 
-            return new ClassReader(_filename).ReadAll();
+            return new ClassReader(filename.Length == 0 ? _filename : filename).ReadAll();
         }
         #endregion
 

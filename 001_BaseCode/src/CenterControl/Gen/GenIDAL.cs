@@ -24,11 +24,11 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     	
 		public GenIDAL(System.Collections.Generic.IList<CYSAREX.GenCode.Model.DBInfo> dbinfos,NameContorl nc)
 		{
-			cw=new ClassWriter(_filename);
 			_dbinfos=dbinfos;
 			this.nc=nc;
 			DBInfos=dbinfos;
 			Init();
+			cw=new ClassWriter(_filename);
 		}
 
 	    #endregion

@@ -49,9 +49,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     		_filename=filename;
     		_classname=classname;
     		_namespacename=namespacename;
-    		cw=new ClassWriter(_filename);
     		_dbinfos=dbinfos;
     		Init();
+    		cw=new ClassWriter(_filename);
     	}
 
          #endregion
@@ -138,9 +138,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     		info.Functions=funcs;
     		for(int i=0;i<funcs.Count;i++)
     		{
-    			 for(int j=0;j<CYSAREX.GenCode.DAL.GenFunctionDal.GetParamByFuncID(functionid).Count;j++)
+    			 for(int j=0;j<CYSAREX.GenCode.DAL.GenFunctionDal.GetParamByFuncID(funcs[i].F_id).Count;j++)
     	   		{
-    	   			info.Functions[i].ParaFunction=CYSAREX.GenCode.DAL.GenFunctionDal.GetParamByFuncID(functionid);
+    	   			info.Functions[i].ParaFunction=CYSAREX.GenCode.DAL.GenFunctionDal.GetParamByFuncID(funcs[i].F_id);
     	   		}
     		}	
     	}
@@ -171,7 +171,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     		//类结束
     		cw.WriteFinishFunction();
     		//namespace结束
-   			if(nc.Project_Namespace!=string.Empty)
+   			if(nc.Project_Namespace.Trim()!=string.Empty)
    		 	cw.WriteFinishFunction();
    		 	
    		 	cw.Flush();
@@ -219,21 +219,25 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     		//对象数据集合
     		cw.WriteFinishFunction();
     		cw.WriteExpressionEnd();
+    		int index=0;
     		for(int i=0;i<_dbinfos.Count;i++)
     		{
+    			if(_dbinfos[i].Identity)
+    				continue;
     			if(!_dbinfos[i].CanNull)
     			{
-    				cw.WriteFullLine(string.Format("parms[{0}].Value=infor.{1};",i,GetPubName(_dbinfos[i])));
+    				cw.WriteFullLine(string.Format("parms[{0}].Value=infor.{1};",index,GetPubName(_dbinfos[i])));
     			}
     			else
     			{ 
-    				cw.WriteStartFunction("if(parms["+i+"].HasValue == true)");
-    				cw.WriteFullLine(string.Format("parms[{0}].Value=infor.{1};",i,GetPubName(_dbinfos[i])));
+    				cw.WriteStartFunction("if(infor."+GetPubName(_dbinfos[i])+".HasValue == true)");
+    				cw.WriteFullLine(string.Format("parms[{0}].Value=infor.{1};",index,GetPubName(_dbinfos[i])));
     				cw.WriteFinishFunction();
     				cw.WriteStartFunction("else");
-    				cw.WriteFullLine(string.Format("parms[{0}].Value = System.DBNull.Value ;",i));
+    				cw.WriteFullLine(string.Format("parms[{0}].Value = System.DBNull.Value ;",index));
     				cw.WriteFinishFunction();
     			}
+    			index++;
     		}
     		cw.WriteFullLine();
     		//提交
@@ -297,8 +301,10 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     			case "tinyint":
     			case "smallint":
     			case "int":
-    			case "bigint":
     					strReturn = "int";
+    					break;
+    			case "bigint":
+    					strReturn = "long";
     					break;
     			case "smalldatetime":
     			case "datetime":
@@ -334,7 +340,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     		switch (strType)
     		{
    				case "image":
-    					strReturn = "Convert.ToBase64CharArray(";
+    					strReturn = "(Byte[])(";
     					break;
     			case "text":
     			case "ntext":
@@ -347,15 +353,17 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     			case "tinyint":
     			case "smallint":
     			case "int":
-    			case "bigint":
     					strReturn = "Convert.ToInt32(";
+    					break;
+    			case "bigint":
+    					strReturn = "Convert.ToInt64(";
     					break;
     			case "smalldatetime":
     			case "datetime":
     					strReturn = "Convert.ToDateTime(";
     					break;
     			case "real":
-    					strReturn = "Convert.ToDecimal(";
+    					strReturn = "Convert.ToSingle(";
     					break;
     			case "money":			
     			case "decimal":
@@ -364,7 +372,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     					strReturn = "Convert.ToDecimal(";
     					break;
     			case "float":
-    					strReturn = "Double";
+    					strReturn = "Convert.ToDouble(";
     					break;
     			case "bit":
     					strReturn = "Convert.ToBoolean(";
@@ -572,7 +580,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     	
     	private void Make_SqlIParameter()
     	{
-    	cw.WriteStartFunction("private static SqlIParameter[] GetIParameters()");
+    	cw.WriteStartFunction("private static SqlParameter[] GetIParameters()");
 		cw.WriteFullLine("SqlParameter[] parms = SqlHelper.GetCachedParameters(SQL_INSERT);");
 		cw.WriteFullLine();
 		cw.WriteStartFunction("if (parms == null)");
@@ -594,6 +602,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 		}
 		cw.WriteFinishFunction("};");
 		cw.WriteFinishFunction();
+		cw.WriteFullLine("return parms;");
 		cw.WriteFinishFunction();
     	}
     	private string PutOutString(string str)

@@ -41,13 +41,13 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 		{
 			this.nc=nc;
 			cw.Close();
-			cw=new ClassWriter(this._filename);
 			_dbinfos=dbinfos;
 			this.SModelName=smodelname;
 			myModelInfo=new gen.ModelInfo(0,nc.CMModel,null);
 			myModelInfo.self=dbinfos;
 			myModelInfo.submodel=smodelname;
 			this.Init();
+			cw=new ClassWriter(this._filename);
 		}
 
 		public GenPSModel(CYSAREX.GenCode.Model.ModelInfo info)
@@ -232,7 +232,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
     	//读取一个文件
     	public string Readthefile(string filename)
     	{
-    		ClassReader cr=new ClassReader(_filename);
+    		ClassReader cr=new ClassReader(filename.Length == 0 ? _filename : filename);
     		return cr.ReadAll();
    		}
    		

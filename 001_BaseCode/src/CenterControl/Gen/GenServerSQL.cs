@@ -28,17 +28,17 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         /// <param name="nc">名称管理器，对类名进行管理</param>
         public GenServerSQL (IList<DBInfo> dbinfos,NameContorl nc)
         {
-            cw=new ClassWriter (this._filename);//初始化类文件
             this._dbinfos=dbinfos;  
             this.nc=nc;//构造
             DBInfos=dbinfos;
             Init();
+            cw=new ClassWriter (this._filename);//初始化类文件
         }
         private void Init()
         {
             dtgender = GenReader.GetGenTable();
             mainDBinfo = new DBInfo();
-            maintable = string.Empty;
+            maintable = _dbinfos.Count > 0 ? _dbinfos[0].Tablename : string.Empty;
             maintype = string.Empty;
             maincolumn = string.Empty;
             foreach (DBInfo info in _dbinfos )
@@ -70,12 +70,12 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         }
         public string Readthefile(string filename)
         {
-            ClassReader cr = new ClassReader(_filename);
+            ClassReader cr = new ClassReader(filename.Length == 0 ? _filename : filename);
             return cr.ReadAll();
         }
         void Make_Delete()
         {
-            if (_dbinfos.Count == 0) return;
+            if (_dbinfos.Count == 0 || maincolumn == string.Empty) return;
             cw.WriteFullLine();
             cw.WriteFullLine("-----***************************************-----");
             cw.WriteFullLine("--- 中文名称：删除列表信息");
@@ -137,8 +137,11 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             
             cw.Write(" FROM ");
             cw.WriteFullLine( _dbinfos[0].Tablename);
-            cw.AppendExpression(" WHERE ");
-            cw.WriteFullLine(liswherepk.ToString());
+            if (liswherepk.Count > 0)
+            {
+                cw.AppendExpression(" WHERE ");
+                cw.WriteFullLine(liswherepk.ToString());
+            }
             cw.WriteFullLine("GO");
             cw.WriteFullLine();
         }

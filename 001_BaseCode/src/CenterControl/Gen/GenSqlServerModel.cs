@@ -27,11 +27,11 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         /// <param name="nc">名称管理器，对类名进行管理</param>
         public GenSqlServerModel(IList<DBInfo> dbinfos, NameContorl nc)
         {
-            cw = new ClassWriter(this._filename);//初始化类文件
             this._dbinfos = dbinfos;
             this.nc = nc;//构造
             DBInfos = dbinfos;
             Init();
+            cw = new ClassWriter(this._filename);//初始化类文件
         }
         private void Init()
         {
@@ -89,7 +89,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         }
         public string Readthefile(string filename)
         {
-            ClassReader cr = new ClassReader(_filename);
+            ClassReader cr = new ClassReader(filename.Length == 0 ? _filename : filename);
             return cr.ReadAll();
         }
         /// <summary>

@@ -19,7 +19,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         /// </summary>
         private DataTable dtgender;
         private DalInfo dalinfo;
-        ClassWriter cw = new ClassWriter("XmygensuperdalX.txt");
+        ClassWriter cw;
         NameContorl nc = new NameContorl();
        
 
@@ -27,6 +27,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
         {
             dalinfo = theDalInfo;
             Init();
+            cw = new ClassWriter("XmygensuperdalX.txt");
         }
         private void Init()
         {
@@ -63,9 +64,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             Dictionary<string, string> dicJudgeProcName = new Dictionary<string, string>();
             foreach (FunctionInfo fi in Finfo)
             {
-                if (fi.F_type == (int)SQLDefine.SQLType.StoredProcedure && !dicJudgeProcName.ContainsKey(fi.F_define))
+                if (fi.F_type == (int)SQLDefine.SQLType.StoredProcedure && !dicJudgeProcName.ContainsKey(fi.F_define.ToUpper()))
                 {
-                    dicJudgeProcName.Add(fi.F_define, fi.F_define);
+                    dicJudgeProcName.Add(fi.F_define.ToUpper(), fi.F_define);
                     cw.WriteFullLine(string.Format("private const string {0}=\"{1}\";", fi.F_define.ToUpper(),fi.F_define));
                 }
             }
@@ -78,9 +79,9 @@ namespace CYSAREX.GenCode.CenterControl.Gen
                 foreach(ParamterInfo pi in fi.ParaFunction)
                 {
                     //消除同名参数多次生成
-                    if (!dic.ContainsKey(pi.P_name))
+                    if (!dic.ContainsKey(parm(pi)))
                     {
-                        dic.Add(pi.P_name,pi.P_name);
+                        dic.Add(parm(pi),pi.P_name);
                        
                         cw.WriteFullLine(string.Format("private const string {0}=\"{1}\";", parm(pi), pi.P_name));
                     }
@@ -111,7 +112,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             }
             cw.WriteFinishFunction();
 
-            if (nc.Project_Namespace != string.Empty)
+            if (nc.Project_Namespace.Trim() != string.Empty)
                 cw.WriteFinishFunction();
 
             cw.Flush();
@@ -154,7 +155,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
 
         public string Readthefile(string filename)
         {
-            System.IO.FileStream fs = new System.IO.FileStream("XmygensuperdalX.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read);
+            System.IO.FileStream fs = new System.IO.FileStream(filename.Length == 0 ? "XmygensuperdalX.txt" : filename, System.IO.FileMode.Open, System.IO.FileAccess.Read);
             System.IO.StreamReader sr = new System.IO.StreamReader(fs);                     
             string str = sr.ReadToEnd();            
             sr.Close();

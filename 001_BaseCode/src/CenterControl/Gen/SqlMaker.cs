@@ -103,8 +103,11 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             sb.Append(columns.ToString());
             sb.Append(" from ");
             sb.Append(_dbinfos[0].Tablename);
-            sb.Append(" where ");
-            sb.Append(keys.ToString());
+            if (keys.Count > 0)
+            {
+                sb.Append(" where ");
+                sb.Append(keys.ToString());
+            }
             return sb.ToString();
         }
     }

@@ -12,7 +12,7 @@ namespace CYSAREX.GenCode.CenterControl.Rule
     public class GenModel : Output
     {
 
-        NameContorl nc;
+        NameContorl nc = new NameContorl();
 
         IList<DBInfo> DBInfos;
 
@@ -29,20 +29,20 @@ namespace CYSAREX.GenCode.CenterControl.Rule
 
         public GenModel(IList<DBInfo> dbinfos)
         {
-            cw = new ClassWriter(_filename);
             this._dbinfos = dbinfos;
             this.DBInfos = dbinfos;
             this.Init();
+            cw = new ClassWriter(_filename);
 
         }
 
         public GenModel(IList<DBInfo> dbinfos, NameContorl nc)
         {
-            cw = new ClassWriter(_filename);
             this._dbinfos = dbinfos;
             this.nc = nc;
             this.DBInfos = dbinfos;
             this.Init();
+            cw = new ClassWriter(_filename);
 
         }
 
