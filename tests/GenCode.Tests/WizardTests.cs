@@ -49,14 +49,14 @@ namespace GenCode.Tests
         }
 
         /// <summary>向导的SQL语句一路：表和列、SQL语句、输入输出、参数设置</summary>
-        static void SqlTextSteps(ConfigureSQL wizard, string name)
+        static void SqlTextSteps(ConfigureSQL wizard, string name, string statement)
         {
             wizard.dalFunction1.F_name = name;
             wizard.dalFunction1.F_Level = "public";
             Call(wizard, "button1_Click");
             wizard.commandType1.CurrentKind = CommandKind.SQL;
             Call(wizard, "button1_Click");
-            Choose(Field<ComboBox>(wizard.sqlType1, "cboStatement"), "按参数查询");
+            Choose(Field<ComboBox>(wizard.sqlType1, "cboStatement"), statement);
             Choose(Field<ComboBox>(wizard.sqlType1, "cboExecute"), "ExecuteReader");
             Call(wizard, "button1_Click");
 
@@ -94,7 +94,7 @@ namespace GenCode.Tests
                 Call(wizard, "button1_Click");
                 Assert.True(wizard.dalFunction1.Visible);
                 Assert.Equal("请输入函数名", Field<Label>(wizard.dalFunction1, "lblMessage").Text);
-                SqlTextSteps(wizard, "GetByName");
+                SqlTextSteps(wizard, "GetByName", "按参数查询");
             }
             FunctionInfo f = GenDalDal.GetFullDalByPK(dal).Functions.Single();
             Assert.Equal("GetByName", f.F_name);
@@ -106,16 +106,17 @@ namespace GenCode.Tests
             Assert.Equal(new[] { "CustomerID", "Name" }, f.ParaOutput.Select(c => c.Column));
             Assert.Equal(new[] { "Name" }, f.ParaFunction.Select(p => p.P_name));
 
-            // 修改：向导载入原来的语句，完成后函数改名，参数重新写入
+            // 修改：向导载入原来的语句，改为查询全部，完成后函数改名，语句和参数重新写入
             ConfigureSQL.F_ID = f.F_id;
             using (ConfigureSQL wizard = Wizard(dal, false))
             {
                 Assert.Equal(f.F_define, Field<SQLColumns>(wizard, "sqlColumns1").SqlText);
-                SqlTextSteps(wizard, "GetCustomerByName");
+                SqlTextSteps(wizard, "GetCustomerByName", "查询全部");
             }
             FunctionInfo edited = GenDalDal.GetFullDalByPK(dal).Functions.Single();
             Assert.Equal(f.F_id, edited.F_id);
             Assert.Equal("GetCustomerByName", edited.F_name);
+            Assert.Equal("SELECT  CustomerID,Name,Age,Joined,Balance,Active from Customer", edited.F_define);
             Assert.Equal(new[] { "Name" }, edited.ParaInput.Select(p => p.P_name));
             Assert.Equal(new[] { "CustomerID", "Name" }, edited.ParaOutput.Select(c => c.Column));
         }

@@ -104,6 +104,7 @@ namespace GenCode
             if (!isNew)
                 ConfigureSQL.F_ID = ((FunctionInfo)lstFunction.SelectedItem).F_id;
             wizard.ShowDialog(this);
+            wizard.Dispose();
             cboDal_SelectedIndexChanged(cboDal, EventArgs.Empty);
         }
 
@@ -119,7 +120,7 @@ namespace GenCode
 
         private void mnuNewProject_Click(object sender, EventArgs e)
         {
-            new NewProject().ShowDialog(this);
+            using (NewProject project = new NewProject()) project.ShowDialog(this);
             LoadProjects();
             ShowProject();
         }

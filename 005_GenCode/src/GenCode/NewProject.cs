@@ -64,7 +64,7 @@ namespace GenCode
                         break;
                 }
             }
-
+            con.Dispose();
         }
 
         private void BtnAddTable_Click(object sender, EventArgs e)

@@ -31,6 +31,7 @@ namespace GenCode.Contorl
             mySelectcr.ShowDialog();
             dgvTable.DataSource = mySelectcr.SelectColumns;
             currentdbs = mySelectcr.SelectColumns;
+            mySelectcr.Dispose();
         }
 
         private void SQLColumns_Load(object sender, EventArgs e)
@@ -49,6 +50,8 @@ namespace GenCode.Contorl
             {
                 case CYSAREX.GenCode.Model.ProcType.Seleteall: //生成查询的语句
                 case CYSAREX.GenCode.Model.ProcType.SelectTop:
+                    sqltext = SqlMaker.Sql_of_select(currentdbs);
+                    break;
                 case CYSAREX.GenCode.Model.ProcType.SelectByParam:
                     sqltext = SqlMaker.Sql_of_select_by_pk(currentdbs);
                     break;
