@@ -67,6 +67,7 @@ namespace GenCode.Tests
 
             Assert.Equal(new[] { "Age", "Joined", "Balance", "Active" }, dal.GetColumnsNotInModel(customer, shop.Customer.T_id).Select(c => c.Column));
             Assert.Equal(shop.Customer.T_id, dal.GetTableIDByMID(customer));
+            Assert.Equal(-1, dal.GetTableIDByMID(0));
             ModelInfo byId = dal.GetModelByID(customer);
             Assert.Equal("CustomerInfo", byId.ModelName);
             Assert.Equal("Customer", byId.TableName);

@@ -521,40 +521,44 @@ namespace CYSAREX.GenCode.DAL
         /// <returns>结果表格</returns>
         public static DataTable GetAllProc(DBsetting mysetting)
         {
-            SqlConnection myconn = new SqlConnection(mysetting.ToString());
+            using (SqlConnection myconn = new SqlConnection(mysetting.ToString()))
+            {
 
-            string strsql = @"select routine_name,routine_definition from information_Schema.routines";
+                string strsql = @"select routine_name,routine_definition from information_Schema.routines";
 
-            SqlDataAdapter myda = new SqlDataAdapter(strsql, myconn);
+                SqlDataAdapter myda = new SqlDataAdapter(strsql, myconn);
 
-            myconn.Open();
+                myconn.Open();
 
-            DataTable mydt = new DataTable();
+                DataTable mydt = new DataTable();
 
-            myda.Fill(mydt);
+                myda.Fill(mydt);
 
-            myconn.Close();
+                myconn.Close();
 
-            return mydt;
+                return mydt;
+            }
         }
 
         public static DataTable GetAllProc(string mysetting)
         {
-            SqlConnection myconn = new SqlConnection(mysetting);
+            using (SqlConnection myconn = new SqlConnection(mysetting))
+            {
 
-            string strsql = @"select routine_name,routine_definition from information_Schema.routines";
+                string strsql = @"select routine_name,routine_definition from information_Schema.routines";
 
-            SqlDataAdapter myda = new SqlDataAdapter(strsql, myconn);
+                SqlDataAdapter myda = new SqlDataAdapter(strsql, myconn);
 
-            myconn.Open();
+                myconn.Open();
 
-            DataTable mydt = new DataTable();
+                DataTable mydt = new DataTable();
 
-            myda.Fill(mydt);
+                myda.Fill(mydt);
 
-            myconn.Close();
+                myconn.Close();
 
-            return mydt;
+                return mydt;
+            }
         }
 
         /// <summary>
@@ -563,101 +567,109 @@ namespace CYSAREX.GenCode.DAL
         /// <returns>结果表格</returns>
         public static DataTable GetAllProcPara(DBsetting mysetting)
         {
-            SqlConnection myconn = new SqlConnection(mysetting.ToString());
+            using (SqlConnection myconn = new SqlConnection(mysetting.ToString()))
+            {
 
-            string strsql = @"select specific_name,parameter_name,data_type,parameter_mode from INFORMATION_SCHEMA.PARAMETERS ";
+                string strsql = @"select specific_name,parameter_name,data_type,parameter_mode from INFORMATION_SCHEMA.PARAMETERS ";
 
-            SqlDataAdapter myda = new SqlDataAdapter(strsql, myconn);
+                SqlDataAdapter myda = new SqlDataAdapter(strsql, myconn);
 
-            myconn.Open();
+                myconn.Open();
 
-            DataTable mydt = new DataTable();
+                DataTable mydt = new DataTable();
 
-            myda.Fill(mydt);
+                myda.Fill(mydt);
 
-            myconn.Close();
+                myconn.Close();
 
-            return mydt;
+                return mydt;
+            }
         }
 
         public static DataTable GetAllProcPara(DBsetting mysetting, string routines)
         {
-            SqlConnection myconn = new SqlConnection(mysetting.ToString());
+            using (SqlConnection myconn = new SqlConnection(mysetting.ToString()))
+            {
 
-            string strsql = "select specific_name,parameter_name,data_type,parameter_mode from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
+                string strsql = "select specific_name,parameter_name,data_type,parameter_mode from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
 
-            SqlDataAdapter myda = new SqlDataAdapter(strsql, myconn);
-            myda.SelectCommand.Parameters.AddWithValue("@routines", routines ?? string.Empty);
+                SqlDataAdapter myda = new SqlDataAdapter(strsql, myconn);
+                myda.SelectCommand.Parameters.AddWithValue("@routines", routines ?? string.Empty);
 
-            myconn.Open();
+                myconn.Open();
 
-            DataTable mydt = new DataTable();
+                DataTable mydt = new DataTable();
 
-            myda.Fill(mydt);
+                myda.Fill(mydt);
 
-            myconn.Close();
+                myconn.Close();
 
-            return mydt;
+                return mydt;
+            }
         }
 
         public static IList<ParamterInfo> GetAllProcParaList(DBsetting mysetting, string routines)
         {
             IList<ParamterInfo> list = new List<ParamterInfo>();
 
-            SqlConnection myconn = new SqlConnection(mysetting.ToString());
-
-            string strsql = "select specific_name,parameter_name,data_type,parameter_mode,character_maximum_length from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
-
-            SqlCommand mycomm = new SqlCommand(strsql, myconn);
-            mycomm.Parameters.AddWithValue("@routines", routines ?? string.Empty);
-
-            myconn.Open();
-
-            using (SqlDataReader reader = mycomm.ExecuteReader())
+            using (SqlConnection myconn = new SqlConnection(mysetting.ToString()))
             {
-                while (reader.Read())
-                {
-                    ParamterInfo paramter = new ParamterInfo();
 
-                    paramter.P_name = reader.GetString(1);
-                    paramter.P_type = reader.GetString(2);
-                    paramter.P_Model = reader.GetString(3);
-                    paramter.P_Length = reader.IsDBNull(4)==true?0:reader.GetInt32(4);
-                    list.Add(paramter);
+                string strsql = "select specific_name,parameter_name,data_type,parameter_mode,character_maximum_length from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
+
+                SqlCommand mycomm = new SqlCommand(strsql, myconn);
+                mycomm.Parameters.AddWithValue("@routines", routines ?? string.Empty);
+
+                myconn.Open();
+
+                using (SqlDataReader reader = mycomm.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        ParamterInfo paramter = new ParamterInfo();
+
+                        paramter.P_name = reader.GetString(1);
+                        paramter.P_type = reader.GetString(2);
+                        paramter.P_Model = reader.GetString(3);
+                        paramter.P_Length = reader.IsDBNull(4)==true?0:reader.GetInt32(4);
+                        list.Add(paramter);
+                    }
                 }
+                myconn.Close();
+                return list;
             }
-            myconn.Close();
-            return list;
         }
 
         public static IList<ParamterInfo> GetAllProcParaList(string mysetting, string routines)
         {
             IList<ParamterInfo> list = new List<ParamterInfo>();
 
-            SqlConnection myconn = new SqlConnection(mysetting);
-
-            string strsql = "select specific_name,parameter_name,data_type,parameter_mode,character_maximum_length from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
-
-            SqlCommand mycomm = new SqlCommand(strsql, myconn);
-            mycomm.Parameters.AddWithValue("@routines", routines ?? string.Empty);
-
-            myconn.Open();
-
-            using (SqlDataReader reader = mycomm.ExecuteReader())
+            using (SqlConnection myconn = new SqlConnection(mysetting))
             {
-                while (reader.Read())
-                {
-                    ParamterInfo paramter = new ParamterInfo();
 
-                    paramter.P_name = reader.GetString(1);
-                    paramter.P_type = reader.GetString(2);
-                    paramter.P_Model = reader.GetString(3);
-                    paramter.P_Length = reader.IsDBNull(4) == true ? 0 : reader.GetInt32(4);
-                    list.Add(paramter);
+                string strsql = "select specific_name,parameter_name,data_type,parameter_mode,character_maximum_length from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
+
+                SqlCommand mycomm = new SqlCommand(strsql, myconn);
+                mycomm.Parameters.AddWithValue("@routines", routines ?? string.Empty);
+
+                myconn.Open();
+
+                using (SqlDataReader reader = mycomm.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        ParamterInfo paramter = new ParamterInfo();
+
+                        paramter.P_name = reader.GetString(1);
+                        paramter.P_type = reader.GetString(2);
+                        paramter.P_Model = reader.GetString(3);
+                        paramter.P_Length = reader.IsDBNull(4) == true ? 0 : reader.GetInt32(4);
+                        list.Add(paramter);
+                    }
                 }
+                myconn.Close();
+                return list;
             }
-            myconn.Close();
-            return list;
         }
 
         /// <summary>
@@ -961,7 +973,8 @@ namespace CYSAREX.GenCode.DAL
 
             using (SqlDataReader reader = SQLHelper.ExecuteReader(SQLHelper.CONN_STRING_DTC_INV, CommandType.StoredProcedure, SQL_SELECT_TABLEID, sqlParams))
             {
-                reader.Read();
+                if (reader.Read() == false)
+                    return -1;
                 return reader.GetInt32(0);
             }
         }
