@@ -26,27 +26,31 @@ namespace CYSAREX.GenCode.DBControl
         public DataTable GetAllDBS(DBsetting mysetting)
         {
             string connectionString = GetConnectionString(mysetting);
-            SqlConnection sqlcon = new SqlConnection(connectionString);
-            string strSQL = "select name, name from master.dbo.sysdatabases ";
-            SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
-            sqlcon.Open();
-            DataTable dt = new DataTable();
-            sqlda.Fill(dt);
-            sqlcon.Close();
-            return dt;
+            using (SqlConnection sqlcon = new SqlConnection(connectionString))
+            {
+                string strSQL = "select name, name from master.dbo.sysdatabases ";
+                SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
+                sqlcon.Open();
+                DataTable dt = new DataTable();
+                sqlda.Fill(dt);
+                sqlcon.Close();
+                return dt;
+            }
         }
 
         public DataTable GetAllTables(DBsetting mysetting)
         {
             string connectionString = GetConnectionString(mysetting);
-            SqlConnection sqlcon = new SqlConnection(connectionString);
-            string strSQL = "select id, name from " + QuoteName(mysetting.Strcurrentdb) + ".dbo.sysobjects where type in ('U','V') and category<>2 Order By Name";
-            SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
-            sqlcon.Open();
-            DataTable dt = new DataTable();
-            sqlda.Fill(dt);
-            sqlcon.Close();
-            return dt;
+            using (SqlConnection sqlcon = new SqlConnection(connectionString))
+            {
+                string strSQL = "select id, name from " + QuoteName(mysetting.Strcurrentdb) + ".dbo.sysobjects where type in ('U','V') and category<>2 Order By Name";
+                SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
+                sqlcon.Open();
+                DataTable dt = new DataTable();
+                sqlda.Fill(dt);
+                sqlcon.Close();
+                return dt;
+            }
         }
 
         public IList<DBInfo> GetAllDBInfos(DBsetting mysetting)

@@ -19,14 +19,16 @@ namespace CYSAREX.GenCode.DBControl
         public DataTable GetAllDBS(DBsetting mysetting)
         {
             string connectionString = GetConnectionString(mysetting);
-            SqlConnection sqlcon = new SqlConnection(connectionString);
-            string strSQL = "select name, name from master.dbo.sysdatabases ";
-            SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
-            sqlcon.Open();
-            DataTable dt = new DataTable();
-            sqlda.Fill(dt);
-            sqlcon.Close();
-            return dt;
+            using (SqlConnection sqlcon = new SqlConnection(connectionString))
+            {
+                string strSQL = "select name, name from master.dbo.sysdatabases ";
+                SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
+                sqlcon.Open();
+                DataTable dt = new DataTable();
+                sqlda.Fill(dt);
+                sqlcon.Close();
+                return dt;
+            }
         }
 
         /// <summary>
@@ -36,14 +38,16 @@ namespace CYSAREX.GenCode.DBControl
         public DataTable GetAllTables(DBsetting mysetting)
         {
             string connectionString = GetConnectionString(mysetting);
-            SqlConnection sqlcon = new SqlConnection(connectionString);
-            string strSQL = "select id, name from " + QuoteName(mysetting.Strcurrentdb) + ".dbo.sysobjects where type in ('U','V') and category<>2 Order By Name";
-            SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
-            sqlcon.Open();
-            DataTable dt = new DataTable();
-            sqlda.Fill(dt);
-            sqlcon.Close();
-            return dt;
+            using (SqlConnection sqlcon = new SqlConnection(connectionString))
+            {
+                string strSQL = "select id, name from " + QuoteName(mysetting.Strcurrentdb) + ".dbo.sysobjects where type in ('U','V') and category<>2 Order By Name";
+                SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
+                sqlcon.Open();
+                DataTable dt = new DataTable();
+                sqlda.Fill(dt);
+                sqlcon.Close();
+                return dt;
+            }
         }
 
         /// <summary>
@@ -52,14 +56,16 @@ namespace CYSAREX.GenCode.DBControl
         /// <returns></returns>
         public DataTable GetAllProc(DBsetting mysetting)
         {
-            SqlConnection sqlcon = new SqlConnection(GetConnectionString(mysetting));
-            string strSQL = "select * from information_Schema.routines";
-            SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
-            sqlcon.Open();
-            DataTable dt = new DataTable();
-            sqlda.Fill(dt);
-            sqlcon.Close();
-            return dt;
+            using (SqlConnection sqlcon = new SqlConnection(GetConnectionString(mysetting)))
+            {
+                string strSQL = "select * from information_Schema.routines";
+                SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
+                sqlcon.Open();
+                DataTable dt = new DataTable();
+                sqlda.Fill(dt);
+                sqlcon.Close();
+                return dt;
+            }
         }
 
         /// <summary>
@@ -68,14 +74,16 @@ namespace CYSAREX.GenCode.DBControl
         /// <returns></returns>
         public DataTable GetAllProcPara(DBsetting mysetting)
         {
-            SqlConnection sqlcon = new SqlConnection(GetConnectionString(mysetting));
-            string strSQL = "select * from INFORMATION_SCHEMA.PARAMETERS ";
-            SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
-            sqlcon.Open();
-            DataTable dt = new DataTable();
-            sqlda.Fill(dt);
-            sqlcon.Close();
-            return dt;
+            using (SqlConnection sqlcon = new SqlConnection(GetConnectionString(mysetting)))
+            {
+                string strSQL = "select * from INFORMATION_SCHEMA.PARAMETERS ";
+                SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
+                sqlcon.Open();
+                DataTable dt = new DataTable();
+                sqlda.Fill(dt);
+                sqlcon.Close();
+                return dt;
+            }
         }
 
         /// <summary>
@@ -84,15 +92,17 @@ namespace CYSAREX.GenCode.DBControl
         /// <returns></returns>
         public DataTable GetAllProcPara(DBsetting mysetting, string routines)
         {
-            SqlConnection sqlcon = new SqlConnection(GetConnectionString(mysetting));
-            string strSQL = "select * from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
-            SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
-            sqlda.SelectCommand.Parameters.AddWithValue("@routines", routines ?? string.Empty);
-            sqlcon.Open();
-            DataTable dt = new DataTable();
-            sqlda.Fill(dt);
-            sqlcon.Close();
-            return dt;
+            using (SqlConnection sqlcon = new SqlConnection(GetConnectionString(mysetting)))
+            {
+                string strSQL = "select * from INFORMATION_SCHEMA.PARAMETERS where SPECIFIC_NAME=@routines";
+                SqlDataAdapter sqlda = new SqlDataAdapter(strSQL, sqlcon);
+                sqlda.SelectCommand.Parameters.AddWithValue("@routines", routines ?? string.Empty);
+                sqlcon.Open();
+                DataTable dt = new DataTable();
+                sqlda.Fill(dt);
+                sqlcon.Close();
+                return dt;
+            }
         }
 
         /// <summary>

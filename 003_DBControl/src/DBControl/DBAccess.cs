@@ -35,47 +35,49 @@ namespace CYSAREX.GenCode.DBControl
         public IList<DBInfo> GetAllDBInfos(DBsetting mysetting)
         {
             IList<DBInfo> ret = new List<DBInfo>();
-            OleDbConnection conn = new OleDbConnection(GetConnectionString(mysetting));
-            conn.Open();
-            DataTable dtPrimaryKeys = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Primary_Keys, new object[] { null, null, mysetting.Strcurrenttable });
-            string PrimaryKey = string.Empty;
-            if (dtPrimaryKeys.Rows.Count == 0) PrimaryKey = "";
-            else PrimaryKey = dtPrimaryKeys.Rows[0]["COLUMN_NAME"].ToString();
-            DataTable dtColumns = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Columns, new object[] { null, null, mysetting.Strcurrenttable });
-            //自动编号列
-            DataTable dtSchema = new DataTable();
-            new OleDbDataAdapter("select * from [" + mysetting.Strcurrenttable + "]", conn).FillSchema(dtSchema, SchemaType.Source);
-            //获取对象列表
-            DataRow[] drary = dtColumns.Select("", "ordinal_position asc");
-            for (int i = 0; i < drary.Length; i++)
+            using (OleDbConnection conn = new OleDbConnection(GetConnectionString(mysetting)))
             {
-                DataRow dc = drary[i];
-                DBInfo info = new DBInfo();
-                info.CanNull = System.Convert.ToBoolean(dc["IS_NULLABLE"]);
-                info.Colid = System.Convert.ToInt32(dc["ORDINAL_POSITION"]);
-                string ColumnN = dc["COLUMN_NAME"].ToString();
-                info.Column = ColumnN;
-                info.Decimal_digits = 0;
-                info.DefaultValue = "";
-                info.Description = "";
-                if (ColumnN == PrimaryKey)
+                conn.Open();
+                DataTable dtPrimaryKeys = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Primary_Keys, new object[] { null, null, mysetting.Strcurrenttable });
+                string PrimaryKey = string.Empty;
+                if (dtPrimaryKeys.Rows.Count == 0) PrimaryKey = "";
+                else PrimaryKey = dtPrimaryKeys.Rows[0]["COLUMN_NAME"].ToString();
+                DataTable dtColumns = conn.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Columns, new object[] { null, null, mysetting.Strcurrenttable });
+                //自动编号列
+                DataTable dtSchema = new DataTable();
+                new OleDbDataAdapter("select * from [" + mysetting.Strcurrenttable + "]", conn).FillSchema(dtSchema, SchemaType.Source);
+                //获取对象列表
+                DataRow[] drary = dtColumns.Select("", "ordinal_position asc");
+                for (int i = 0; i < drary.Length; i++)
                 {
-                    info.Identity = dtSchema.Columns[ColumnN].AutoIncrement;
-                    info.PrimaryKey = true;
+                    DataRow dc = drary[i];
+                    DBInfo info = new DBInfo();
+                    info.CanNull = System.Convert.ToBoolean(dc["IS_NULLABLE"]);
+                    info.Colid = System.Convert.ToInt32(dc["ORDINAL_POSITION"]);
+                    string ColumnN = dc["COLUMN_NAME"].ToString();
+                    info.Column = ColumnN;
+                    info.Decimal_digits = 0;
+                    info.DefaultValue = "";
+                    info.Description = "";
+                    if (dtPrimaryKeys.Rows.Cast<DataRow>().Any(r => r["COLUMN_NAME"].ToString() == ColumnN))
+                    {
+                        info.Identity = dtSchema.Columns[ColumnN].AutoIncrement;
+                        info.PrimaryKey = true;
+                    }
+                    else
+                    {
+                        info.Identity = false;
+                        info.PrimaryKey = false;
+                    }
+                    info.ShowName = ColumnN;
+                    info.Tablename = mysetting.Strcurrenttable;
+                    info.Type = GetAccessType(System.Convert.ToInt32(dc["DATA_TYPE"]));
+                    ret.Add(info);
                 }
-                else
-                {
-                    info.Identity = false;
-                    info.PrimaryKey = false;
-                }
-                info.ShowName = ColumnN;
-                info.Tablename = mysetting.Strcurrenttable;
-                info.Type = GetAccessType(System.Convert.ToInt32(dc["DATA_TYPE"]));
-                ret.Add(info);
-            }
 
-            conn.Close();
-            return ret;
+                conn.Close();
+                return ret;
+            }
         }
 
         private string GetAccessType(int ndatatype)
@@ -138,11 +140,13 @@ namespace CYSAREX.GenCode.DBControl
         public System.Data.DataTable GetAllTables(DBsetting mysetting)
         {
             DataTable dtb = new DataTable();
-            OleDbConnection conn = new OleDbConnection(mysetting.ToAccessConnString());
-            conn.Open();
-            dtb = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] {null, null, null, "TABLE"});
-            conn.Close();
-            return dtb;
+            using (OleDbConnection conn = new OleDbConnection(mysetting.ToAccessConnString()))
+            {
+                conn.Open();
+                dtb = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] {null, null, null, "TABLE"});
+                conn.Close();
+                return dtb;
+            }
         }
     }
 }

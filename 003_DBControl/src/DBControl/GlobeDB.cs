@@ -110,14 +110,16 @@ namespace CYSAREX.GenCode.DBControl
 
         public static DataTable GetAllDBS()
         {
-            SqlConnection conn = new SqlConnection(strConn);
-            string sql = "select name, name from master.dbo.sysdatabases ";
-            SqlDataAdapter da = new SqlDataAdapter(sql, conn);
-            conn.Open();
-            DataTable tb = new DataTable();
-            da.Fill(tb);
-            conn.Close();
-            return tb;
+            using (SqlConnection conn = new SqlConnection(strConn))
+            {
+                string sql = "select name, name from master.dbo.sysdatabases ";
+                SqlDataAdapter da = new SqlDataAdapter(sql, conn);
+                conn.Open();
+                DataTable tb = new DataTable();
+                da.Fill(tb);
+                conn.Close();
+                return tb;
+            }
         }
 
         public static string GetConnectionString()
@@ -165,15 +167,17 @@ namespace CYSAREX.GenCode.DBControl
         }
         public static DataTable GetAllTables(string DBname)
         {
-            SqlConnection conn = new SqlConnection(strConn);
-            string sql = "select id, name from " + QuoteName(DBname) + ".dbo.sysobjects where type in ('U','V') and category<>2 Order By Name";
-            SqlDataAdapter da = new SqlDataAdapter(sql, conn);
-            conn.Open();
-            DataTable tb = new DataTable();
-            da.Fill(tb);
-            conn.Close();
+            using (SqlConnection conn = new SqlConnection(strConn))
+            {
+                string sql = "select id, name from " + QuoteName(DBname) + ".dbo.sysobjects where type in ('U','V') and category<>2 Order By Name";
+                SqlDataAdapter da = new SqlDataAdapter(sql, conn);
+                conn.Open();
+                DataTable tb = new DataTable();
+                da.Fill(tb);
+                conn.Close();
 
-            return tb;
+                return tb;
+            }
         }
 
         public static IList<DBInfo> GetAllDBInfos()
@@ -342,6 +346,7 @@ namespace CYSAREX.GenCode.DBControl
             }
             catch (System.Data.SqlClient.SqlException e)
             {
+                conn.Close();
                 throw new Exception(e.Message);
             }
         }
@@ -377,13 +382,13 @@ namespace CYSAREX.GenCode.DBControl
             {
                 myConnection.Open();
                 object obj = myCommand.ExecuteScalar();
-                if (Object.Equals(obj, null))
+                if (Object.Equals(obj, null) || Object.Equals(obj, DBNull.Value))
                 {
                     throw new Exception("value unavailable! ");
                 }
                 else
                 {
-                    return (int)obj;
+                    return Convert.ToInt32(obj);
                 }
             }
             catch (System.Data.SqlClient.SqlException e)
@@ -486,28 +491,32 @@ namespace CYSAREX.GenCode.DBControl
         }
         public static DataTable GetAllDBS(DBsetting mysetting)
         {
-            SqlConnection conn = new SqlConnection(GetConnectionString(mysetting));
-            string sql = "select name, name from master.dbo.sysdatabases ";
-            SqlDataAdapter da = new SqlDataAdapter(sql, conn);
-            conn.Open();
-            DataTable tb = new DataTable();
-            da.Fill(tb);
-            conn.Close();
-            return tb;
+            using (SqlConnection conn = new SqlConnection(GetConnectionString(mysetting)))
+            {
+                string sql = "select name, name from master.dbo.sysdatabases ";
+                SqlDataAdapter da = new SqlDataAdapter(sql, conn);
+                conn.Open();
+                DataTable tb = new DataTable();
+                da.Fill(tb);
+                conn.Close();
+                return tb;
+            }
         }
 
         public static DataTable GetAllTables(DBsetting mysetting)
         {
-            SqlConnection conn = new SqlConnection(GetConnectionString(mysetting));
-            string sql = "select id, name from " + QuoteName(mysetting.Strcurrentdb) + ".dbo.sysobjects where type in ('U','V') and category<>2 Order By Name";
-            SqlDataAdapter da = new SqlDataAdapter(sql, conn);
-            conn.Open();
-            DataTable tb = new DataTable();
-            da.Fill(tb);
-            conn.Close();
-            /*将currentdatabase更新为最新的数据库*/
-            currentdatabase = mysetting.Strcurrentdb;
-            return tb;
+            using (SqlConnection conn = new SqlConnection(GetConnectionString(mysetting)))
+            {
+                string sql = "select id, name from " + QuoteName(mysetting.Strcurrentdb) + ".dbo.sysobjects where type in ('U','V') and category<>2 Order By Name";
+                SqlDataAdapter da = new SqlDataAdapter(sql, conn);
+                conn.Open();
+                DataTable tb = new DataTable();
+                da.Fill(tb);
+                conn.Close();
+                /*将currentdatabase更新为最新的数据库*/
+                currentdatabase = mysetting.Strcurrentdb;
+                return tb;
+            }
         }
 
         public static IList<DBInfo> GetAllDBInfos(DBsetting mysetting)
