@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using CYSAREX.GenCode.CenterControl.Gen;
 using CYSAREX.GenCode.CenterControl.Rule;
 using CYSAREX.GenCode.DAL;
@@ -99,6 +100,19 @@ namespace GenCode.Tests
             Assert.Contains("parms[0].Value=paraInfo.Name;", code);
             Assert.Contains("CommandType.Text, \"select CustomerID, Name from Customer where Name=@Name\", parms)", code);
             Assert.Contains("return _info;", code);
+
+            // 存储过程的输出参数也在参数数组里：数组所用的每个 PARM_ 常量都声明一次
+            DalInfo d = new DalInfo();
+            d.D_name = "ShelfDAL";
+            d.P_id = shop.Project.PID;
+            int dal = GenDalDal.InsertDal(d);
+            int f = GenFunctionDal.InsertFunction(DalTests.Function(dal, "Insert", CommandKind.StoredProcedure, "P_Customer_Insert",
+                ProcType.ExecuteNonquery, TypeTrans.MultiValue, TypeTrans.NoResult, "void"));
+            GenFunctionDal.InsertParainput(f, new List<ParamterInfo> { new ParamterInfo("@Name", "varchar", 50, "IN"), new ParamterInfo("@Age", "int", 4, "IN"), new ParamterInfo("@CustomerID", "int", 4, "INOUT") });
+            GenFunctionDal.InsertFunctionPara(f, new List<ParamterInfo> { new ParamterInfo("@Name", "varchar", 50, "IN"), new ParamterInfo("@Age", "int", 4, "IN") });
+            string[] lines = StoredCustomer.Code(new GenSuperDal(GenDalDal.GetFullDalByPK(dal))).Split('\n');
+            foreach (string used in lines.Where(l => l.Contains("new SqlParameter(")).Select(l => Regex.Match(l, @"PARM_\w+").Value))
+                Assert.Single(lines, l => l.Contains("private const string " + used + "="));
         }
 
         [Fact]

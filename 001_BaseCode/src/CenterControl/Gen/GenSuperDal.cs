@@ -76,7 +76,7 @@ namespace CYSAREX.GenCode.CenterControl.Gen
             Dictionary<string, string> dic = new Dictionary<string,string>();
             foreach (FunctionInfo fi in Finfo)
             {
-                foreach(ParamterInfo pi in fi.ParaFunction)
+                foreach(ParamterInfo pi in fi.ParaInput)
                 {
                     //消除同名参数多次生成
                     if (!dic.ContainsKey(parm(pi)))
